@@ -681,7 +681,7 @@ public class Achievements : MonoBehaviour {
 
         //Player crash actions
         if(Player.playerCrashed) {
-            if(!LevelLogic.unlockedAchieves[9]) {
+            if(!LevelLogic.unlockedAchieves[7]) {
 				//Add total count of ship crashes
 				TOTAL_SHIP_CRASHED++;
 				// Saved immediately so a crash still counts if the app is closed before the level

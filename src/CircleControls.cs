@@ -16,11 +16,13 @@ Transform ship;
 	}
 	void OnEnable(){
 		
-		// Handlers are added on every enable and never removed, so each re-enable adds another
-		// subscription.
 		EasyJoystick.On_JoystickMove += On_JoystickMove;
 		EasyJoystick.On_JoystickMoveEnd += On_JoystickMoveEnd;
 		
+	}
+	void OnDisable(){
+		EasyJoystick.On_JoystickMove -= On_JoystickMove;
+		EasyJoystick.On_JoystickMoveEnd -= On_JoystickMoveEnd;
 	}
 	
 	private void On_JoystickMove(MovingJoystick move){

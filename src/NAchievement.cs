@@ -9,11 +9,11 @@ public class NAchievement : MonoBehaviour
 	private Transform locked;
 	private Transform get;
 	
-	private TranslationAchieves transAchieves;
+	private AchieveMenu transAchieves;
 	
 	private void Start()
 	{	
-		transAchieves = GameObject.FindGameObjectWithTag("PRELOAD").GetComponent<TranslationAchieves>();
+		transAchieves = GameObject.FindGameObjectWithTag("PRELOAD").GetComponent<AchieveMenu>();
 		
 		achievementName = transform.Find("name").GetComponent<UILabel>();
 		achievementName.lineWidth = 354;
@@ -46,12 +46,12 @@ public class NAchievement : MonoBehaviour
 	
 	private void GetName()
 	{
-		achievementName.text = transAchieves.GetAchieveName(int.Parse(name));
+		achievementName.text = transAchieves.GetAchievementName(int.Parse(name));
 	}
 	
 	private void GetDescription()
 	{
-		description.text = transAchieves.GetAchieveDesc(int.Parse(name));
+		description.text = transAchieves.GetAchievementDescription(int.Parse(name));
 	}
 	/// <summary>
 	/// Unsubscribes only if the manager still exists, which avoids creating one while shutting

@@ -93,6 +93,24 @@ public class NPC_Manager : MonoBehaviour
     //Amount and unlock
     void NPC_Write(int _amount, string _unlockName)
     {
+        if (_amount > 0 && !string.IsNullOrEmpty(_unlockName))
+        {
+            //One PromoCodes object per code; its ObjectId is the code
+            for (int i = 0; i < _amount; i++)
+            {
+                ParseObject code = new ParseObject("PromoCodes");
+                code["Unlock"] = _unlockName;
+                code["Redeemed"] = false;
+                code["DeviceID"] = string.Empty;
+                code["Comment"] = comment;
+                code.SaveAsync();
+            }
+            ReportState(1);
+        }
+        else
+        {
+            ReportState(2);
+        }
     }
 
     void GetPromoCodes()

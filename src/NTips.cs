@@ -13,11 +13,10 @@ public class NTips : MonoBehaviour
 	
 	private string GetTip() 
 	{
-		// The upper bound is exclusive, so this gives 1 to 28 and tip 29 is never picked.
-		randomTipNumber = UnityEngine.Random.Range(1, totalAmountOfHints);
+		// The upper bound is exclusive, so 1 to 29.
+		randomTipNumber = UnityEngine.Random.Range(1, totalAmountOfHints + 1);
 		tipToShow = langMan.GetTextValue("Tips.Tip" + randomTipNumber);
-		// The shown number is one higher than the key index, so Tip1 appears as number 2.
-		return (langMan.GetTextValue("Tips.TipNumber")) + (randomTipNumber+1) + ": " + tipToShow;
+		return (langMan.GetTextValue("Tips.TipNumber")) + randomTipNumber + ": " + tipToShow;
 	}
 	private IEnumerator Start()
 	{

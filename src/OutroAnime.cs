@@ -79,8 +79,10 @@ public class OutroAnime : MonoBehaviour {
 		animationObjects[0].gameObject.SetActive(true);
 		yield return new WaitForSeconds(2.0f);
 		
+		ShowText();
 		yield return new WaitForSeconds(3.0f);
 		
+		ShowText();
 		yield return new WaitForSeconds(2.5f);
 		iTweenEvent.GetEvent(animationObjects[0],"CP_1").Play();
 		
@@ -173,12 +175,16 @@ public class OutroAnime : MonoBehaviour {
 		//SUPER COMPUTER EFFECT
 		eilosEngine.SendMessage("OutroAction");
 		
+		ShowText();
 		yield return new WaitForSeconds(5.0f);
 		
+		ShowText();
 		yield return new WaitForSeconds(2.0f);
 		
+		ShowText();
 		yield return new WaitForSeconds(2.0f);
 		
+		ShowText();
 		yield return new WaitForSeconds(2.0f);
 		
 		iTweenEvent.GetEvent(animationObjects[0],"RotToSC").Play();
@@ -186,17 +192,29 @@ public class OutroAnime : MonoBehaviour {
 	
 	IEnumerator TalkToSCafterRot()
 	{
+		ShowText();
 		yield return new WaitForSeconds(5.0f);
+		ShowText();
 		yield return new WaitForSeconds(3.0f);
+		ShowText();
 		yield return new WaitForSeconds(3.0f);
+		ShowText();
 		yield return new WaitForSeconds(5.0f);
+		ShowText();
 		yield return new WaitForSeconds(3.0f);
+		ShowText();
 		yield return new WaitForSeconds(3.0f);
+		ShowText();
 		yield return new WaitForSeconds(3.0f);
+		ShowText();
 		yield return new WaitForSeconds(4.0f);
+		ShowText();
 		yield return new WaitForSeconds(3.0f);
+		ShowText();
 		yield return new WaitForSeconds(3.0f);
+		ShowText();
 		yield return new WaitForSeconds(3.0f);
+		ShowText();
 		yield return new WaitForSeconds(5.0f);
 		
 		//SUPER COMPUTER
@@ -206,8 +224,10 @@ public class OutroAnime : MonoBehaviour {
 		
 		iTweenEvent.GetEvent(animationObjects[0],"RotToRIP").Play();
 		
+		ShowText();
 		yield return new WaitForSeconds(2.0f);
 		
+		ShowText();
 		yield return new WaitForSeconds(3.0f);
 		iTweenEvent.GetEvent(animationObjects[0],"CP_5").Play();
 	}
@@ -228,11 +248,17 @@ public class OutroAnime : MonoBehaviour {
 		yield return new WaitForSeconds(5.0f);
 		
 		eilosEngine.SendMessage("OutroAction");
+		ShowText();
 		yield return new WaitForSeconds(3.0f);
+		ShowText();
 		yield return new WaitForSeconds(3.0f);
+		ShowText();
 		yield return new WaitForSeconds(4.0f);
+		ShowText();
 		yield return new WaitForSeconds(3.0f);
+		ShowText();
 		yield return new WaitForSeconds(3.0f);
+		ShowStaticTV();
 	}
 	
 	/// <summary>

@@ -102,7 +102,7 @@ public class PlayerPrefsManager : MonoBehaviour {
 		
 		PlayerPrefs.Save();
 		
-		if(LevelLogic.DEBUG) {
+		if(Preload.DEBUG) {
 			Debug.Log("New prefs were SET");
 		}
 		

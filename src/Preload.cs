@@ -75,7 +75,7 @@ public class Preload : MonoBehaviour {
 	// Update is called once per frame
 	private void Update () {
 		if(deleteSaves){
-			PlayerPrefsBase.DeleteAllPrefs();
+			PlayerPrefsManager.DeleteAllPrefs();
 			deleteSaves = false;
 		}
 	}

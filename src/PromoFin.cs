@@ -44,6 +44,9 @@ public class PromoFin : MonoBehaviour {
 			StartCoroutine(OpenDoor(0.2f));
 		}
 		
+		if(timeToOpen)
+			doorScript.openThisDoor = true;
+		
 		// Shrinks toward 3.8, then scrolling is disabled so the zoomed shot holds still.
 		if(GetTrigger.enterTrigger && this.GetComponent<Camera>().orthographicSize >= 3.8f)
 		{

@@ -91,6 +91,8 @@ public class SoundEngine : MonoBehaviour {
 		else GetComponent<AudioSource>().PlayOneShot(sounds[clipToPlay],soundVolume);
 		}
 	
+	void TurnOffMusic() { musicAudioSource.Stop(); }
+	
 	public void  PlayMusic(int musicToPlay)
 	{
 		_lastPlayedMusic=musicToPlay;
