@@ -1,7 +1,7 @@
 // The online parts of the menu and the chambers, wired as the scenes' inspector would: the server
 // config object (kept across scenes, with the language monitor), the news panel, Everyplay, the shop's
-// two promo-code windows (Parse and Batch), Unity Ads, the promo list parser (an editor tool, off),
-// and in the chambers Everyplay's recorder and the ad timer.
+// two promo-code windows (Parse and Batch), Unity Ads, the promo list parser (a developer tool,
+// on only when its input list exists), and in the chambers Everyplay's recorder and the ad timer.
 using System;
 using System.IO;
 using System.Linq;

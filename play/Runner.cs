@@ -38,7 +38,9 @@ public static class Runner
 		switch (w[0])
 		{
 			case "load":
+				// The first frame runs at once: a person sees, and clicks, a scene that has started.
 				Application.LoadLevel(int.Parse(w[1]));
+				Host.Frame();
 				break;
 			case "wait":
 				Host.Run(F(w[1]));
@@ -49,6 +51,8 @@ public static class Runner
 				GameObject go = Find(PathOf(line, 0));
 				UICamera cam = NGUITools.FindInParents<UICamera>(go);
 				if (cam != null && (cam.eventReceiverMask & (1 << go.layer)) == 0) { Host.Print("click on " + go.name + " not taken: its screen is hidden"); break; }
+				Collider box = go.GetComponent<Collider>();
+				if (box != null && !box.enabled) { Host.Print("click on " + go.name + " not taken: its collider is off"); break; }
 				Host.Print("clicked " + go.name);
 				go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 				Host.Frame();

@@ -118,8 +118,11 @@ public class OnlineTests : GameTest
 		Menu();
 		Assert.Single(UnityEngine.Object.FindObjectsOfType<ServerConfig>());
 		Assert.Single(UnityEngine.Object.FindObjectsOfType<NLocExtention>());
-		Do("wait 120");
-		Assert.Equal(2, PlayerPrefs.GetInt("total_time_spend"));
+		Do("wait 60");
+		Assert.Equal(1, PlayerPrefs.GetInt("total_time_spend"));
+		Restart();
+		Menu();
+		Assert.Equal(1, ServerConfig.TOTAL_TIME_SPEND);
 	}
 
 	[Fact]

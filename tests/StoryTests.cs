@@ -125,8 +125,11 @@ public class StoryTests : GameTest
 	[Fact]
 	public void J37_IntroShowsItsTwentyOneLinesInOrderAndEndsInTheChosenLevel()
 	{
-		PlayerPrefs.SetString("powerSave_enabled", "true");
 		Do("load 0");
+		Do("wait 1");
+		Do("click " + M + "MainMenu/Buttons/btn_options");
+		Do("click " + M + "Options/chk_power_save");   // 33 frames a second
+		Do("click " + M + "Options/btn_back");
 		Do("click " + M + "MainMenu/Buttons/btn_play");
 		Do("click " + M + "Levels/1");
 		Assert.Equal(22, Application.loadedLevel);

@@ -435,7 +435,6 @@ namespace UnityEngine
 		public static bool QuitRequested;
 		public static readonly List<string> Log = new List<string>();
 		public static TextWriter Output = Console.Out;
-		public static event Action BeforeFrame;
 
 		internal static readonly Dictionary<int, KeyValuePair<string, Action>> scenes = new Dictionary<int, KeyValuePair<string, Action>>();
 		internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
@@ -443,7 +442,7 @@ namespace UnityEngine
 		internal static float levelLoadTime;
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static readonly List<Component> pendingAwake = new List<Component>();
 		static int building;
 		static bool inFrame;
@@ -468,11 +467,11 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in objects.ToList()) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			objects.Clear(); doomed.Clear(); pendingAwake.Clear(); prefabs.Clear(); held.Clear(); heldBefore.Clear(); Log.Clear();
-			BeforeFrame = null;
 			building = 0; inFrame = false; pendingLoad = -1; pendingOp = null;
 			Time.time = 0; Time.frameCount = 0; Time.timeScale = 1; levelLoadTime = 0;
 			Application.targetFrameRate = -1; Application.loadedLevel = 0; Application.loadedLevelName = "";
 			QuitRequested = false;
+			ScreenWidth = 1280; ScreenHeight = 720;
 			DataPath = Env("GAME_DATA", System.IO.Path.Combine(Environment.CurrentDirectory, "gamedata"));
 			Online = Env("GAME_ONLINE", "0") == "1";
 			FileHostBase = Env("GAME_FILES", new Uri(System.IO.Path.Combine(AppContext.BaseDirectory, "files")).AbsoluteUri);
@@ -633,7 +632,7 @@ namespace UnityEngine
 
 		internal static MethodInfo FindMethod(Type type, string name)
 		{
-			string key = type.FullName + ":" + name;
+			var key = (type, name);
 			MethodInfo m;
 			if (!methods.TryGetValue(key, out m))
 			{
@@ -727,7 +726,6 @@ namespace UnityEngine
 		{
 			inFrame = true;
 			Time.frameCount++;
-			if (BeforeFrame != null) BeforeFrame();
 			foreach (Component c in Running())
 			{
 				Behaviour b = c as Behaviour;
