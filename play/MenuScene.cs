@@ -111,6 +111,7 @@ public static class MenuScene
 		// Credits swaps the buttons for the credits text and back.
 		Button("btn_credits", main, "Credits");
 		GameObject credits = Kit.Label("Credits", main, "Credits").gameObject;
+		credits.AddComponent<FixUILabel>();
 		credits.SetActive(false);
 		switcher.objHideOnCredits = new GameObject[] { buttons, credits };
 
@@ -190,6 +191,7 @@ public static class MenuScene
 	static void BuildAchievements(GameObject achievements)
 	{
 		int layer = achievements.layer;
+		Kit.Obj("Background", achievements, "Untagged", layer).AddComponent<UISprite>().gameObject.AddComponent<FixUISprite>();
 		for (int i = 1; i <= 36; i++)
 		{
 			GameObject entry = Kit.Obj(i.ToString(), achievements, "Untagged", layer);

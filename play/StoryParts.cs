@@ -1,7 +1,7 @@
 // The chambers' story parts, added at the end of the chamber builder: Black's dialogue (EilosEngine,
-// its balloon label and talking mark) in the story chambers, chamber 4's route triggers, the editor
-// tools in chamber 16, and the promo shots on the level camera in chambers 17 (PromoCam) and 19
-// (PromoFin).
+// its balloon label and talking mark) in the story chambers, chamber 4's route triggers, a beacon
+// with RenderOptimizer in every chamber, the editor tools in chamber 16, and the promo shots on
+// the level camera in chambers 17 (PromoCam) and 19 (PromoFin).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -17,6 +17,12 @@ public static class StoryParts
 	public static void Build()
 	{
 		int level = Application.loadedLevel;
+		// A lit beacon far right whose animations RenderOptimizer stops while it is out of sight.
+		GameObject beacon = IntroScene.At(Obj("Beacon", null, 0), 40, 6);
+		beacon.AddComponent<Renderer>();
+		beacon.AddComponent<Animation2D>();
+		beacon.AddComponent<EffectsEngine>();
+		beacon.AddComponent<RenderOptimizer>();
 		if (prophetLines.ContainsKey(level)) Dialogue(prophetLines[level]);
 		if (level == 4) RouteTriggers();
 		if (level == EditorToolsLevel) EditorTools();
@@ -55,7 +61,7 @@ public static class StoryParts
 			BoxCollider box = route.AddComponent<BoxCollider>();
 			box.size = new Vector3(2, 4, 1);
 			box.isTrigger = true;
-			route.AddComponent<StoryTrigger>().triggerID = i + 1;
+			route.AddComponent<GetTrigger>().storyTriggerID = i + 1;
 		}
 	}
 

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A trigger volume the ship flies into: raises enterTrigger, and ripShip or PromoFin's laser
-/// switch where this trigger is marked for them.
+/// switch where this trigger is marked for them; a story trigger (storyTriggerID above 0) sets
+/// EilosEngine.storyTriggerID and has the language monitor rebuild the chamber's lines.
 /// </summary>
 public class GetTrigger : MonoBehaviour {
 
@@ -11,6 +12,7 @@ public class GetTrigger : MonoBehaviour {
 
 	public bool ripTrigger;
 	public bool lasersOffTrigger;
+	public int storyTriggerID;
 
 	void Awake () {
 		enterTrigger = false;
@@ -26,5 +28,9 @@ public class GetTrigger : MonoBehaviour {
 			ripShip = true;
 		if (lasersOffTrigger)
 			PromoFin.turnOffLasers = true;
+		if (storyTriggerID > 0){
+			EilosEngine.storyTriggerID = storyTriggerID;
+			NLocExtention.updateDialogs = true;
+		}
 	}
 }

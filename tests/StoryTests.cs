@@ -286,4 +286,31 @@ public class StoryTests : GameTest
 		Do("key S 0.5");
 		Assert.InRange(fly.position.y - from.y, -3.3f, -2.7f);
 	}
+
+	[Fact]
+	public void J41_CreditsLabelDepthCyclesAndOffscreenAnimationsStop()
+	{
+		Do("load 0");
+		Do("wait 0.5");
+		UILabel credits = Obj(M + "MainMenu/Credits").GetComponent<UILabel>();
+		int depth = credits.depth;
+		Do("wait 1");
+		Assert.Equal(depth, credits.depth);
+		Do("click " + M + "MainMenu/btn_credits");
+		Do("wait 1");
+		Assert.InRange(credits.depth - depth, 4, 6);
+
+		Do("load 1");
+		Do("wait 0.2");
+		GameObject beacon = Obj("Beacon");
+		Vector3 far = beacon.transform.position;
+		beacon.transform.position = Obj("Main Camera").transform.position + new Vector3(0, 0, 10);
+		Do("wait 0.1");
+		beacon.transform.position = far;
+		Do("wait 0.1");
+		Assert.False(beacon.GetComponent<Animation2D>().enabled || beacon.GetComponent<EffectsEngine>().enabled);
+		beacon.transform.position = Obj("Main Camera").transform.position + new Vector3(0, 0, 10);
+		Do("wait 0.1");
+		Assert.True(beacon.GetComponent<Animation2D>().enabled && beacon.GetComponent<EffectsEngine>().enabled);
+	}
 }

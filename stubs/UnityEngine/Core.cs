@@ -738,11 +738,31 @@ namespace UnityEngine
 				foreach (var inv in m.invokes.Where(i => i.Value <= Time.time + 1e-5f).ToList()) { m.invokes.Remove(inv); Call(m, inv.Key); }
 			foreach (Component c in Running()) if (c.Runs && (!(c is Behaviour) || ((Behaviour)c).started)) Call(c, "LateUpdate");
 			RunCoroutines(true);
+			Visibility();
 			foreach (var d in doomed.Where(d => d.Value <= Time.time + 1e-5f).ToList()) { doomed.Remove(d); DestroyNow(d.Key); }
 			heldBefore.Clear(); heldBefore.UnionWith(held);
 			Time.time += Time.deltaTime;
 			inFrame = false;
 			if (pendingLoad >= 0) { int l = pendingLoad; pendingLoad = -1; DoLoad(l, pendingAdditive); if (pendingOp != null) { pendingOp.isDone = true; pendingOp.progress = 1; } }
+		}
+
+		// OnBecameVisible/OnBecameInvisible when a renderer's box enters or leaves the view of every active camera that draws its layer
+		// (in x and y, at the camera's distance for a perspective camera).
+		static void Visibility()
+		{
+			List<Camera> cams = Object.FindObjectsOfType<Camera>().Where(c => c.enabled).ToList();
+			foreach (Renderer r in Object.FindObjectsOfType<Renderer>())
+			{
+				Vector3 p = r.transform.position, s = r.transform.lossyScale * 0.5f;
+				bool seen = cams.Any(c =>
+				{
+					if ((c.cullingMask & (1 << r.gameObject.layer)) == 0) return false;
+					Vector3 d = p - c.transform.position;
+					float hh = c.orthographic ? c.orthographicSize : Math.Abs(d.z) * Mathf.Sin(c.fieldOfView * Mathf.Deg2Rad / 2) / Mathf.Cos(c.fieldOfView * Mathf.Deg2Rad / 2);
+					return Math.Abs(d.x) <= hh * ScreenWidth / ScreenHeight + Math.Abs(s.x) && Math.Abs(d.y) <= hh + Math.Abs(s.y);
+				});
+				if (seen != r.seen) { r.seen = seen; Send(r.gameObject, seen ? "OnBecameVisible" : "OnBecameInvisible", null, false, SendMessageOptions.DontRequireReceiver); }
+			}
 		}
 
 		/// <summary>Frames until that much simulated time has passed (stops early when the game quits).</summary>

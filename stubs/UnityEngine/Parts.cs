@@ -20,6 +20,7 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
+		internal bool seen;
 		Material mMaterial;
 		// Each renderer has its own material, made on first use as Unity does.
 		public Material material
