@@ -54,7 +54,7 @@ public static class MenuOnline
 	static void BuildNews(GameObject screen)
 	{
 		int layer = screen.layer;
-		GameObject rallador = Kit.Obj("RallaDor", screen, "Untagged", layer);
+		GameObject rallador = Kit.Obj("News", screen, "Untagged", layer);
 		rallador.AddComponent<RallaDorSays>();
 		GameObject content = Kit.Obj("Content", rallador, "Untagged", layer);
 		content.AddComponent<RallaDorSaysContent>();

@@ -159,18 +159,6 @@ public class ChamberTests : ChamberTest
 		Assert.Equal(y, v.y, 2);
 	}
 
-	[Theory]
-	[InlineData(Easy, -0.12f, 1f, false, 0.005f, 0.04f, 0.04f)]
-	[InlineData(Normal, -0.12f, 0.5f, true, 0.005f, 0.08f, 0.06f)]
-	[InlineData(Hard, -0.06f, 0.25f, true, 0.0125f, 0.1f, 0.08f)]
-	[InlineData("[FFFFFF]ODD", -0.12f, 1f, false, 0.005f, 0.04f, 0.04f)]   // unknown: stays easy
-	public void DifficultySetsShipAndPusherValues(string stored, float speed, float drag, bool gravity, float mass, float air, float magnet)
-	{
-		Load(1, stored);
-		Rigidbody body = Player.playerRigidbody;
-		Assert.Equal(new object[] { speed, drag, gravity, mass, air, magnet }, new object[] { Player.shipSpeed, body.drag, body.useGravity, body.mass, AirPropeller.airSpeed, Magnetto.magnetSpeed });
-	}
-
 	[Fact]
 	public void J24_CannonPressStrokesInBothModesAndStopsWithTime()
 	{

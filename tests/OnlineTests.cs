@@ -32,7 +32,8 @@ public class OnlineTests : GameTest
 		Host.FileHostBase = new Uri(root).AbsoluteUri;
 	}
 
-	const string News = "GravityBeats/cfg/rallador.gb";
+	// The news file's path on the file host, as the code asks for it.
+	static readonly string News = new RallaDorSaysContent().contentUrl.After("https://files.example/");
 
 	[Fact]
 	public void J9_NewsFromTheFileHostWithItsDotLinkAndContactOfflinePremadeOnly()
@@ -43,14 +44,14 @@ public class OnlineTests : GameTest
 		Assert.True(Shown(M + "MainMenu/btn_rallador/news"));
 		Do("click " + M + "MainMenu/btn_rallador");
 		Do("wait 0.1");
-		Assert.Equal("Six chambers more\n", Text(M + "MainMenu/RallaDor/Content/lbl_content"));
-		Assert.Equal("Hey there Prophet,", Text(M + "MainMenu/RallaDor/Content/lbl_greeting"));
+		Assert.Equal("Six chambers more\n", Text(M + "MainMenu/News/Content/lbl_content"));
+		Assert.Equal("Hey there Prophet,", Text(M + "MainMenu/News/Content/lbl_greeting"));
 		Assert.False(Shown(M + "MainMenu/btn_rallador/news"));
 		Assert.Equal(6, PlayerPrefs.GetInt("last_news_id"));
-		Do("click " + M + "MainMenu/RallaDor/Content/btn_link");
+		Do("click " + M + "MainMenu/News/Content/btn_link");
 		Assert.Contains("OpenURL http://news.example/a", Log);
 		Do("click " + M + "MainMenu/btn_rallador");                 // closes the panel
-		Assert.False(Shown(M + "MainMenu/RallaDor/Content"));
+		Assert.False(Shown(M + "MainMenu/News/Content"));
 
 		Restart();
 		Host_();
@@ -62,8 +63,8 @@ public class OnlineTests : GameTest
 		Menu();
 		Do("click " + M + "MainMenu/btn_rallador");
 		Do("wait 0.1");
-		Assert.StartsWith("There are currently no news", Text(M + "MainMenu/RallaDor/Content/lbl_content"));
-		Do("click " + M + "MainMenu/RallaDor/Content/btn_contact");
+		Assert.StartsWith("There are currently no news", Text(M + "MainMenu/News/Content/lbl_content"));
+		Do("click " + M + "MainMenu/News/Content/btn_contact");
 		Assert.Contains("OpenURL http://game-site.example/contact.html", Log);
 		Assert.DoesNotContain(Host.Log, l => l.Contains("Exception"));
 	}
@@ -76,8 +77,8 @@ public class OnlineTests : GameTest
 		Host_("cfg/id.gb", id, "cfg/config.gb", "version=" + version + "\nmaintenance=true\neveryplay_btn=false\n");
 		if (content != null) Host_(News, content);
 		Menu();
-		if (!Shown(M + "MainMenu/RallaDor/Content")) Do("click " + M + "MainMenu/btn_rallador");
-		return Text(M + "MainMenu/RallaDor/Content/lbl_content");
+		if (!Shown(M + "MainMenu/News/Content")) Do("click " + M + "MainMenu/btn_rallador");
+		return Text(M + "MainMenu/News/Content/lbl_content");
 	}
 
 	[Fact]
@@ -89,8 +90,8 @@ public class OnlineTests : GameTest
 		// Id 2: the link and button come from the file, the text is the premade one.
 		Assert.StartsWith("Today we will be giving away", NewsText("2", "1.0", "btnLink=http://x.example\nshowBtn=false\ncontent=unused\n"));
 		Assert.Equal("http://x.example", RallaDorSays.CONTENT_LINK);
-		Assert.True(Shown(M + "MainMenu/RallaDor/Content/btn_contact"));
-		Assert.False(Shown(M + "MainMenu/RallaDor/Content/btn_link"));
+		Assert.True(Shown(M + "MainMenu/News/Content/btn_contact"));
+		Assert.False(Shown(M + "MainMenu/News/Content/btn_link"));
 
 		// Id 4 opens itself and is marked seen; the config's maintenance flag is read.
 		Assert.Contains("undergoing maintenance", NewsText("4", "1.0"));
