@@ -27,38 +27,6 @@ public static class ChamberScene
 		MenuOnline.BuildChamber();
 	}
 
-	// Kit's objects keep their world place when parented, as Unity does; a scene file holds
-	// children at their local place, so they start at the parent's origin here.
-	static GameObject Local(GameObject go)
-	{
-		go.transform.localPosition = Vector3.zero;
-		go.transform.localRotation = Quaternion.identity;
-		return go;
-	}
-
-	static GameObject Obj(string name, GameObject parent = null, string tag = "Untagged", int layer = 0)
-	{
-		return Local(Kit.Obj(name, parent, tag, layer));
-	}
-
-	static UILabel Label(string name, GameObject parent, string text = "")
-	{
-		UILabel label = Kit.Label(name, parent, text);
-		Local(label.gameObject);
-		return label;
-	}
-
-	static GameObject Button(string name, GameObject parent, string path, string function, int layer)
-	{
-		return Local(Kit.Button(name, parent, path, function, layer));
-	}
-
-	static GameObject At(GameObject go, float x, float y, float z = 0)
-	{
-		go.transform.localPosition = new Vector3(x, y, z);
-		return go;
-	}
-
 	static BoxCollider Box(GameObject go, Vector3 size, bool trigger)
 	{
 		BoxCollider box = go.AddComponent<BoxCollider>();
@@ -69,7 +37,7 @@ public static class ChamberScene
 
 	static GameObject BuildLevelLogic()
 	{
-		GameObject go = Obj("LevelLogic");
+		GameObject go = Kit.Obj("LevelLogic");
 		LevelLogic logic = go.AddComponent<LevelLogic>();
 		logic.cameraDistance = 10f;
 		go.AddComponent<OnTimerEvent>();
@@ -80,7 +48,7 @@ public static class ChamberScene
 		for (int i = 0; i < sound.sounds.Length; i++) sound.sounds[i] = new AudioClip { name = "sound_" + i, length = 1f };
 		sound.music_theme = new AudioClip[] { new AudioClip { name = "music_0", length = 120f }, new AudioClip { name = "music_1", length = 120f } };
 
-		GameObject ambience = Obj("Ambience", go);
+		GameObject ambience = Kit.Obj("Ambience", go);
 		ambience.AddComponent<AudioSource>().clip = new AudioClip { name = "ambience", length = 60f };
 		ambience.AddComponent<ASourceCor>();
 		return go;
@@ -88,7 +56,7 @@ public static class ChamberScene
 
 	static GameObject BuildShip()
 	{
-		GameObject ship = At(Obj("Player", null, "Player"), 0, 0.75f);
+		GameObject ship = Kit.At(Kit.Obj("Player", null, "Player"), 0, 0.75f);
 		Rigidbody body = ship.AddComponent<Rigidbody>();
 		body.mass = 0.005f;
 		body.freezeRotation = true;
@@ -97,33 +65,33 @@ public static class ChamberScene
 		ship.AddComponent<CircleControls>();
 
 		// Layer 2 keeps the ship's own box out of its disc rays.
-		GameObject collider = Obj("PlayerCollider", ship, "PlayerCollider", 2);
+		GameObject collider = Kit.Obj("PlayerCollider", ship, "PlayerCollider", 2);
 		Box(collider, new Vector3(1, 1, 1), false);
 
-		GameObject res = Obj("Res", ship);
+		GameObject res = Kit.Obj("Res", ship);
 		foreach (string segment in new[] { "top_res", "mid_res", "bot_res" })
-			Obj(segment, res).AddComponent<Renderer>().material.color = Color.black;
+			Kit.Obj(segment, res).AddComponent<Renderer>().material.color = Color.black;
 		return ship;
 	}
 
 	static void BuildPlatforms()
 	{
-		GameObject start = At(Obj("StartPlatform", null, "StartPlatform"), 0, 0);
+		GameObject start = Kit.At(Kit.Obj("StartPlatform", null, "StartPlatform"), 0, 0);
 		Box(start, new Vector3(4, 0.5f, 1), false);
-		ProjectorAI left = At(Obj("LProjector", start), -2, 0.5f).AddComponent<ProjectorAI>();
+		ProjectorAI left = Kit.At(Kit.Obj("LProjector", start), -2, 0.5f).AddComponent<ProjectorAI>();
 		left.startPlatProj = true;
 		left.transform.localRotation = Quaternion.Euler(0, 0, 180);
 
 		// The disc platform hangs straight above the start: fly up, land, load, drop back.
-		GameObject platform = At(Obj("Platform 1", null, "Platform"), 0, 6);
+		GameObject platform = Kit.At(Kit.Obj("Platform 1", null, "Platform"), 0, 6);
 		Box(platform, new Vector3(8, 0.5f, 1), false);
-		GameObject tail = At(Obj("PlatTail", platform, "TailTrigger"), 0, 0.25f);
+		GameObject tail = Kit.At(Kit.Obj("PlatTail", platform, "TailTrigger"), 0, 0.25f);
 		Box(tail, new Vector3(8, 0.2f, 1), true);
 		tail.AddComponent<PlayerTail>();
 
 		foreach (var disc in new[] { new { name = "Disc R", x = 2f }, new { name = "Disc L", x = -2f } })
 		{
-			GameObject go = At(Obj(disc.name, null, "Container"), disc.x, 6.75f);
+			GameObject go = Kit.At(Kit.Obj(disc.name, null, "Container"), disc.x, 6.75f);
 			Box(go, new Vector3(1, 1, 1), true);
 			go.AddComponent<Container>();
 		}
@@ -133,11 +101,11 @@ public static class ChamberScene
 	// key and shield turn them into coins).
 	static GameObject Pickup(string name, string tag, float x, float y)
 	{
-		GameObject go = At(Obj(name, null, tag), x, y);
+		GameObject go = Kit.At(Kit.Obj(name, null, tag), x, y);
 		Box(go, new Vector3(1, 1, 1), true);
 		go.AddComponent<Renderer>();
-		Obj("Particles", go).AddComponent<ParticleSystem>();
-		Obj("Glow", go).AddComponent<Renderer>();
+		Kit.Obj("Particles", go).AddComponent<ParticleSystem>();
+		Kit.Obj("Glow", go).AddComponent<Renderer>();
 		return go;
 	}
 
@@ -155,24 +123,24 @@ public static class ChamberScene
 	static void BuildHazards()
 	{
 		foreach (var laser in new[] { new { tag = "RedLaser", x = -4f }, new { tag = "GreenLaser", x = -6f }, new { tag = "BlueLaser", x = -8f } })
-			Box(At(Obj(laser.tag, null, laser.tag), laser.x, 12), new Vector3(0.2f, 4, 1), true);
+			Box(Kit.At(Kit.Obj(laser.tag, null, laser.tag), laser.x, 12), new Vector3(0.2f, 4, 1), true);
 
-		GameObject wall = At(Obj("Wall", null), 20, 0);
+		GameObject wall = Kit.At(Kit.Obj("Wall", null), 20, 0);
 		Box(wall, new Vector3(1, 20, 1), false);
 
 		// Door wings slide along their local forward, turned to the parent's up (A) and down (B).
-		GameObject door = At(Obj("Door", null, "Door"), 0, 15);
+		GameObject door = Kit.At(Kit.Obj("Door", null, "Door"), 0, 15);
 		Box(door, new Vector3(2, 6, 1), true);
 		Wings(door);
 		door.AddComponent<OnDoorTrigger>();
 
-		GameObject keyDoor = At(Obj("KeyDoor", null, "KeyDoor"), 5, 15);
+		GameObject keyDoor = Kit.At(Kit.Obj("KeyDoor", null, "KeyDoor"), 5, 15);
 		Box(keyDoor, new Vector3(2, 6, 1), true);
 		Wings(keyDoor);
 		foreach (string color in new[] { "red", "green", "blue", "silver" })
 			foreach (string end in new[] { "up", "down" })
 			{
-				GameObject light = Obj("l_" + color + "_" + end, keyDoor);
+				GameObject light = Kit.Obj("l_" + color + "_" + end, keyDoor);
 				light.AddComponent<Renderer>();
 				light.SetActive(false);
 			}
@@ -180,10 +148,10 @@ public static class ChamberScene
 		keyDoorTrigger.needRedKey = true;
 		keyDoorTrigger.needBlueKey = true;
 
-		GameObject press = At(Obj("CannonPress", null), 15, 10);
+		GameObject press = Kit.At(Kit.Obj("CannonPress", null), 15, 10);
 		foreach (var pressor in new[] { new { name = "PressorA", y = 0.8999786f }, new { name = "PressorB", y = -2.100021f } })
 		{
-			GameObject go = Obj(pressor.name, press);
+			GameObject go = Kit.Obj(pressor.name, press);
 			go.transform.localPosition = new Vector3(1.22871f, pressor.y, 8.981188f);
 			go.transform.localRotation = Quaternion.Euler(-90, 0, 0);
 			Box(go, new Vector3(1, 1, 1), false);
@@ -193,10 +161,10 @@ public static class ChamberScene
 
 	static void Wings(GameObject door)
 	{
-		GameObject a = Obj("Door_A", door);
+		GameObject a = Kit.Obj("Door_A", door);
 		a.transform.localPosition = new Vector3(0, 1.5f, 0);
 		a.transform.localRotation = Quaternion.Euler(-90, 0, 0);
-		GameObject b = Obj("Door_B", door);
+		GameObject b = Kit.Obj("Door_B", door);
 		b.transform.localPosition = new Vector3(0, -1.5f, 0);
 		b.transform.localRotation = Quaternion.Euler(90, 0, 0);
 	}
@@ -204,44 +172,44 @@ public static class ChamberScene
 	// Each pusher's trigger is a child: the pusher reads its parent's rotation.
 	static void BuildPushers()
 	{
-		GameObject propeller = At(Obj("AirPropeller", null), -14, 4);
+		GameObject propeller = Kit.At(Kit.Obj("AirPropeller", null), -14, 4);
 		propeller.transform.localRotation = Quaternion.Euler(0, 0, 90);
 		propeller.AddComponent<AirPropeller>();
-		Box(Obj("AirTrigger", propeller, "AirTrigger"), new Vector3(2, 4, 1), true);
+		Box(Kit.Obj("AirTrigger", propeller, "AirTrigger"), new Vector3(2, 4, 1), true);
 
-		GameObject magnet = At(Obj("Magnetto", null), -14, 10);
+		GameObject magnet = Kit.At(Kit.Obj("Magnetto", null), -14, 10);
 		magnet.AddComponent<Magnetto>();
-		Box(Obj("MagnetTrigger", magnet, "MagnetTrigger"), new Vector3(2, 4, 1), true);
+		Box(Kit.Obj("MagnetTrigger", magnet, "MagnetTrigger"), new Vector3(2, 4, 1), true);
 
 		foreach (var rotator in new[] { new { name = "AirRotator L", tag = "RotatorLeft", x = -18f }, new { name = "AirRotator R", tag = "RotatorRight", x = -20f } })
 		{
-			GameObject go = At(Obj(rotator.name, null), rotator.x, 4);
+			GameObject go = Kit.At(Kit.Obj(rotator.name, null), rotator.x, 4);
 			go.AddComponent<AirRotator>().rotateSpeed = 2f;
-			Box(Obj(rotator.tag, go, rotator.tag), new Vector3(2, 4, 1), true);
+			Box(Kit.Obj(rotator.tag, go, rotator.tag), new Vector3(2, 4, 1), true);
 		}
 	}
 
 	static void BuildLights()
 	{
-		At(Obj("Projector", null), 4, 3).AddComponent<ProjectorAI>();
+		Kit.At(Kit.Obj("Projector", null), 4, 3).AddComponent<ProjectorAI>();
 
-		GameObject thruster = At(Obj("Thruster", null), -2, 10);
-		Obj("Light", Obj("Base", thruster)).AddComponent<SpriteRenderer>();
+		GameObject thruster = Kit.At(Kit.Obj("Thruster", null), -2, 10);
+		Kit.Obj("Light", Kit.Obj("Base", thruster)).AddComponent<SpriteRenderer>();
 		ProjectorAI blink = thruster.AddComponent<ProjectorAI>();
 		blink.rotateAndBlink = true;
 		blink.rotSpeed = 3f;
 
-		At(Obj("BlinkLight", null), 2, 10).AddComponent<Renderer>().gameObject.AddComponent<BlinkLight>();
+		Kit.At(Kit.Obj("BlinkLight", null), 2, 10).AddComponent<Renderer>().gameObject.AddComponent<BlinkLight>();
 	}
 
 	static GameObject BuildCameras()
 	{
 		// The scout target: dragging moves it and the level camera follows it while scouting.
-		GameObject scout = At(Obj("ScoutTarget", null, "GUICamera"), 0, 0.75f);
+		GameObject scout = Kit.At(Kit.Obj("ScoutTarget", null, "GUICamera"), 0, 0.75f);
 		scout.AddComponent<UIDraggableCamera>();
 		scout.AddComponent<RepositionToTarget>();
 
-		GameObject cam = At(Obj("Main Camera", null, "MainCamera"), 0, 0.75f, -10);
+		GameObject cam = Kit.At(Kit.Obj("Main Camera", null, "MainCamera"), 0, 0.75f, -10);
 		Camera camera = cam.AddComponent<Camera>();
 		camera.orthographic = false;
 		camera.orthographicSize = 5f;
@@ -254,63 +222,63 @@ public static class ChamberScene
 	static void BuildGui(GameObject scout)
 	{
 		// The 3D GUI sits below the chamber, out of the ship's way.
-		GameObject root = At(Obj("_GUI (3D)", null, "Untagged", GuiLayer), 0, -100);
+		GameObject root = Kit.At(Kit.Obj("_GUI (3D)", null, "Untagged", GuiLayer), 0, -100);
 		root.AddComponent<UIRoot>();
 		root.AddComponent<OverwriteGUIpos>();
-		GameObject camObj = Obj("Camera", root, "Untagged", GuiLayer);
+		GameObject camObj = Kit.Obj("Camera", root, "Untagged", GuiLayer);
 		Camera uiCam = camObj.AddComponent<Camera>();
 		uiCam.orthographic = true;
 		uiCam.orthographicSize = 1f;
 		camObj.AddComponent<UICamera>().eventReceiverMask = 1 << GuiLayer;
-		GameObject anchor = Obj("Anchor", camObj, "Untagged", GuiLayer);
-		GameObject panel = Obj("Panel GUI", anchor, "Untagged", GuiLayer);
+		GameObject anchor = Kit.Obj("Anchor", camObj, "Untagged", GuiLayer);
+		GameObject panel = Kit.Obj("Panel GUI", anchor, "Untagged", GuiLayer);
 		const string gui = "_GUI (3D)/Camera/Anchor/Panel GUI";
 
 		// HUD buttons: left side
-		At(Button("btn_menu", panel, gui, "MenuPause", GuiLayer), -3.2f, 1.8f);
-		At(Obj("btn_music", panel, "Untagged", GuiLayer), -2.8f, 1.8f);
-		At(Obj("btn_shop", panel, "Untagged", GuiLayer), -2.4f, 1.8f);
-		At(Button("btn_restart", panel, gui, "RestartLevel", GuiLayer), -2.0f, 1.8f);
-		At(Obj("sbtn_engine", panel, "Untagged", GuiLayer), -3.2f, -1.6f);
-		At(Obj("sbtn_stab", panel, "Untagged", GuiLayer), -2.4f, -1.6f);
-		At(Label("profile_lbl_1", panel).gameObject, -3.2f, 1.4f);
-		At(Obj("_AchieveEndPos1", panel, "Untagged", GuiLayer), -3.2f, 1.0f);
-		At(Obj("_AchieveEndPos2", panel, "Untagged", GuiLayer), -3.2f, 1.2f);
+		Kit.At(Kit.Button("btn_menu", panel, gui, "MenuPause", GuiLayer), -3.2f, 1.8f);
+		Kit.At(Kit.Obj("btn_music", panel, "Untagged", GuiLayer), -2.8f, 1.8f);
+		Kit.At(Kit.Obj("btn_shop", panel, "Untagged", GuiLayer), -2.4f, 1.8f);
+		Kit.At(Kit.Button("btn_restart", panel, gui, "RestartLevel", GuiLayer), -2.0f, 1.8f);
+		Kit.At(Kit.Obj("sbtn_engine", panel, "Untagged", GuiLayer), -3.2f, -1.6f);
+		Kit.At(Kit.Obj("sbtn_stab", panel, "Untagged", GuiLayer), -2.4f, -1.6f);
+		Kit.At(Kit.Label("profile_lbl_1", panel).gameObject, -3.2f, 1.4f);
+		Kit.At(Kit.Obj("_AchieveEndPos1", panel, "Untagged", GuiLayer), -3.2f, 1.0f);
+		Kit.At(Kit.Obj("_AchieveEndPos2", panel, "Untagged", GuiLayer), -3.2f, 1.2f);
 		// right side
-		At(Obj("sbtn_ltouch", panel, "Untagged", GuiLayer), 2.4f, -1.6f);
-		At(Obj("sbtn_rtouch", panel, "Untagged", GuiLayer), 3.2f, -1.6f);
-		At(Obj("sbtn_stab_lefty", panel, "Untagged", GuiLayer), 2.4f, -1.2f);
-		At(Label("beta_test_lbl", panel, "BETA").gameObject, 3.2f, 1.8f);
-		At(Button("shield_red", panel, gui, "RedShieldOn", GuiLayer), 3.2f, 1.4f);
-		At(Button("shield_green", panel, gui, "GreenShieldOn", GuiLayer), 3.2f, 1.2f);
-		At(Button("shield_blue", panel, gui, "BlueShieldOn", GuiLayer), 3.2f, 1.0f);
+		Kit.At(Kit.Obj("sbtn_ltouch", panel, "Untagged", GuiLayer), 2.4f, -1.6f);
+		Kit.At(Kit.Obj("sbtn_rtouch", panel, "Untagged", GuiLayer), 3.2f, -1.6f);
+		Kit.At(Kit.Obj("sbtn_stab_lefty", panel, "Untagged", GuiLayer), 2.4f, -1.2f);
+		Kit.At(Kit.Label("beta_test_lbl", panel, "BETA").gameObject, 3.2f, 1.8f);
+		Kit.At(Kit.Button("shield_red", panel, gui, "RedShieldOn", GuiLayer), 3.2f, 1.4f);
+		Kit.At(Kit.Button("shield_green", panel, gui, "GreenShieldOn", GuiLayer), 3.2f, 1.2f);
+		Kit.At(Kit.Button("shield_blue", panel, gui, "BlueShieldOn", GuiLayer), 3.2f, 1.0f);
 		string[] icons = { "ico_container", "ico_container2", "ico_redkey", "ico_greenkey", "ico_bluekey", "ico_yellowkey" };
 		for (int i = 0; i < icons.Length; i++)
-			At(Obj(icons[i], panel, "Untagged", GuiLayer), 2.8f, 1.8f - 0.2f * i);
+			Kit.At(Kit.Obj(icons[i], panel, "Untagged", GuiLayer), 2.8f, 1.8f - 0.2f * i);
 
-		GameObject joy = At(Obj("Joystick", panel, "Untagged", GuiLayer), 2.8f, -1.4f);
-		UILabel scouterLabel = Label("scouter_lbl", panel, "SCOUTING");
-		UISprite highlight = Obj("scouterHighlight", panel, "Untagged", GuiLayer).AddComponent<UISprite>();
-		Button("btn_scouter", panel, "Main Camera", "Scouter", GuiLayer);
+		GameObject joy = Kit.At(Kit.Obj("Joystick", panel, "Untagged", GuiLayer), 2.8f, -1.4f);
+		UILabel scouterLabel = Kit.Label("scouter_lbl", panel, "SCOUTING");
+		UISprite highlight = Kit.Obj("scouterHighlight", panel, "Untagged", GuiLayer).AddComponent<UISprite>();
+		Kit.Button("btn_scouter", panel, "Main Camera", "Scouter", GuiLayer);
 		// Dragging here moves the scout target while scouting.
-		GameObject drag = Obj("DragArea", panel, "Untagged", GuiLayer);
+		GameObject drag = Kit.Obj("DragArea", panel, "Untagged", GuiLayer);
 		Box(drag, new Vector3(8, 4, 1), true);
 		drag.AddComponent<CamCustom>().draggableCamera = scout.GetComponent<UIDraggableCamera>();
 
-		GameObject info = Obj("Panel INFO", panel, "Untagged", GuiLayer);
-		At(info, -3.2f, 0.6f);
+		GameObject info = Kit.Obj("Panel INFO", panel, "Untagged", GuiLayer);
+		Kit.At(info, -3.2f, 0.6f);
 		UIPanelAlpha infoAlpha = info.AddComponent<UIPanelAlpha>();
-		UILabel hint = Label("lbl_hint", info);
+		UILabel hint = Kit.Label("lbl_hint", info);
 
-		GameObject result = Obj("Panel RESULT", panel, "Untagged", GuiLayer);
-		Label("lbl_points", result);
-		Label("lbl_best", result);
-		Button("btn_next", result, gui, "NextLevel", GuiLayer);
-		Button("btn_restart", result, gui, "RestartLevel", GuiLayer);
-		Label("lbl_everyplay", Obj("Panel EVERYPLAY", panel, "Untagged", GuiLayer), "Everyplay");
+		GameObject result = Kit.Obj("Panel RESULT", panel, "Untagged", GuiLayer);
+		Kit.Label("lbl_points", result);
+		Kit.Label("lbl_best", result);
+		Kit.Button("btn_next", result, gui, "NextLevel", GuiLayer);
+		Kit.Button("btn_restart", result, gui, "RestartLevel", GuiLayer);
+		Kit.Label("lbl_everyplay", Kit.Obj("Panel EVERYPLAY", panel, "Untagged", GuiLayer), "Everyplay");
 
-		GameObject achievements = Obj("Achievements", panel, "Untagged", GuiLayer);
-		Label("_lbl_achieve", achievements);
+		GameObject achievements = Kit.Obj("Achievements", panel, "Untagged", GuiLayer);
+		Kit.Label("_lbl_achieve", achievements);
 		foreach (string anime in new[] { "Start anime", "Back anime", "Start anime2", "Back anime2" })
 			achievements.AddComponent<iTweenEvent>().tweenName = anime;
 		achievements.AddComponent<Achievements>();

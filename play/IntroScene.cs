@@ -9,13 +9,13 @@ public static class IntroScene
 
 	public static void Build()
 	{
-		GameObject levelLogic = Obj("LevelLogic", null);
+		GameObject levelLogic = Kit.Obj("LevelLogic", null);
 		SoundParts(levelLogic);
 
-		GameObject intro = Obj("Intro", null);
+		GameObject intro = Kit.Obj("Intro", null);
 		IntroAnimation anime = intro.AddComponent<IntroAnimation>();
 
-		GameObject ship = At(Obj("Ship", null), -8, 0);
+		GameObject ship = Kit.At(Kit.Obj("Ship", null), -8, 0);
 		// name, seconds, oncomplete
 		string[,] tweens = {
 			{ "CP_1", "3", "ShowText" }, { "LookLeft", "0.5", "" }, { "LookUp", "0.5", "" }, { "LookRight", "0.5", "" },
@@ -23,18 +23,18 @@ public static class IntroScene
 			{ "CP_3", "2", "" }, { "LookUpLast", "0.5", "" }, { "CP_2_again", "2", "" } };
 		for (int i = 0; i < tweens.GetLength(0); i++)
 			Tween(ship, tweens[i, 0], float.Parse(tweens[i, 1], System.Globalization.CultureInfo.InvariantCulture), tweens[i, 2], intro);
-		GameObject particles = Obj("Engine Particles", ship);
+		GameObject particles = Kit.Obj("Engine Particles", ship);
 		particles.AddComponent<ParticleSystem>();
 
-		GameObject guards = At(Obj("Guards", null), 6, 0);
+		GameObject guards = Kit.At(Kit.Obj("Guards", null), 6, 0);
 		guards.SetActive(false);
-		GameObject teleport = At(Obj("Teleport", null), 0, 2);
+		GameObject teleport = Kit.At(Kit.Obj("Teleport", null), 0, 2);
 		teleport.SetActive(false);
 
-		GameObject cam = Obj("_GUI (2D)", null, GuiLayer);
+		GameObject cam = Kit.Obj("_GUI (2D)", null, "Untagged", GuiLayer);
 		cam.AddComponent<Camera>().orthographic = true;
 		cam.AddComponent<UICamera>().eventReceiverMask = 1 << GuiLayer;
-		GameObject anchor = Obj("Anchor", cam, GuiLayer);
+		GameObject anchor = Kit.Obj("Anchor", cam, "Untagged", GuiLayer);
 
 		string[] speakers = { "Prophet", "King", "Guard", "VRX815" };
 		anime.balloonText = new UILabel[4];
@@ -42,15 +42,15 @@ public static class IntroScene
 		anime.talkingObjects = new GameObject[4];
 		for (int i = 0; i < 4; i++)
 		{
-			GameObject balloon = Obj(speakers[i] + " Balloon", anchor, GuiLayer);
+			GameObject balloon = Kit.Obj(speakers[i] + " Balloon", anchor, "Untagged", GuiLayer);
 			anime.balloonAlphas[i] = balloon.AddComponent<UIPanelAlpha>();
-			Obj("Background", balloon, GuiLayer).AddComponent<UISprite>();
+			Kit.Obj("Background", balloon, "Untagged", GuiLayer).AddComponent<UISprite>();
 			UILabel label = Kit.Label("Label", balloon);
-			Local(label.gameObject).transform.localScale = new Vector3(20, 20, 1);
+			label.transform.localScale = new Vector3(20, 20, 1);
 			label.gameObject.AddComponent<IntroFontChange>();
 			anime.balloonText[i] = label;
 			balloon.SetActive(false);
-			GameObject talking = Obj(speakers[i] + " Talking", anchor, GuiLayer);
+			GameObject talking = Kit.Obj(speakers[i] + " Talking", anchor, "Untagged", GuiLayer);
 			talking.SetActive(false);
 			anime.talkingObjects[i] = talking;
 		}
@@ -58,7 +58,6 @@ public static class IntroScene
 		anime.kingBalloon = Parts(anchor, "King Balloon");
 
 		GameObject skip = Kit.Button("btn_skip", anchor, "Intro", "SkipMovie", GuiLayer);
-		Local(skip);
 		Kit.Label("Label", skip, "SKIP");
 		Tween(skip, "SkipMovie", 0.5f, "", null);
 		skip.SetActive(false);
@@ -94,24 +93,5 @@ public static class IntroScene
 	{
 		Transform root = anchor.transform.Find(balloon);
 		return new Transform[] { root, root.Find("Background"), root.Find("Label") };
-	}
-
-	// Children start at their parent's origin, as a scene file holds them.
-	public static GameObject Local(GameObject go)
-	{
-		go.transform.localPosition = Vector3.zero;
-		go.transform.localRotation = Quaternion.identity;
-		return go;
-	}
-
-	public static GameObject Obj(string name, GameObject parent, int layer = 0)
-	{
-		return Local(Kit.Obj(name, parent, "Untagged", layer));
-	}
-
-	public static GameObject At(GameObject go, float x, float y)
-	{
-		go.transform.localPosition = new Vector3(x, y, 0);
-		return go;
 	}
 }

@@ -6,7 +6,18 @@ public static class Kit
 	public static GameObject Obj(string name, GameObject parent = null, string tag = "Untagged", int layer = 0)
 	{
 		GameObject go = new GameObject(name) { tag = tag, layer = layer };
-		if (parent != null) go.transform.parent = parent.transform;
+		if (parent == null) return go;
+		// A scene file holds a child at its local place: it starts at its parent's origin.
+		go.transform.parent = parent.transform;
+		go.transform.localPosition = Vector3.zero;
+		go.transform.localRotation = Quaternion.identity;
+		return go;
+	}
+
+	/// <summary>Puts an object at a local place.</summary>
+	public static GameObject At(GameObject go, float x, float y, float z = 0)
+	{
+		go.transform.localPosition = new Vector3(x, y, z);
 		return go;
 	}
 

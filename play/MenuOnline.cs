@@ -76,13 +76,13 @@ public static class MenuOnline
 		GameObject everyplay = Kit.Obj("Everyplay", options, "Untagged", layer);
 		NEveryPlay script = everyplay.AddComponent<NEveryPlay>();
 
-		GameObject replays = CheckBox("chk_replays", options, "everyplay");
+		GameObject replays = MenuScene.CheckBox("chk_replays", options, "everyplay").gameObject;
 		CustomGUIButton check = replays.AddComponent<CustomGUIButton>();
 		check.pathToObject = PathOf(everyplay);
 		check.functionName = "CheckIfRecording";
 
 		script.everyplayWindow = Kit.Obj("EveryplayWindow", options, "Untagged", layer);
-		GameObject stop = CheckBox("chk_stop_on_crash", script.everyplayWindow, "stop_on_crash");
+		GameObject stop = MenuScene.CheckBox("chk_stop_on_crash", script.everyplayWindow, "stop_on_crash").gameObject;
 		CustomGUIButton toggle = stop.AddComponent<CustomGUIButton>();
 		toggle.pathToObject = PathOf(everyplay);
 		toggle.functionName = "OnCheckBoxClick";
@@ -91,15 +91,6 @@ public static class MenuOnline
 
 		script.btn_everyplay = Kit.Button("btn_everyplay", main, PathOf(everyplay), "OpenEveryplay", main.layer);
 		script.btn_everyplay.SetActive(false);
-	}
-
-	static GameObject CheckBox(string name, GameObject parent, string prefKey)
-	{
-		GameObject box = Kit.Obj(name, parent, "Untagged", parent.layer);
-		box.AddComponent<BoxCollider>();
-		box.AddComponent<NCheckBox>().prefKey = prefKey;
-		Kit.Obj("Checkmark", box, "Untagged", parent.layer);
-		return box;
 	}
 
 	// The shop's redeem windows: NPC_Manager (Parse codes) as the shop's child, NBatch with its plug-in.

@@ -177,7 +177,7 @@ public static class MenuScene
 		Back(options);
 	}
 
-	static NCheckBox CheckBox(string name, GameObject screen, string prefKey)
+	public static NCheckBox CheckBox(string name, GameObject screen, string prefKey)
 	{
 		GameObject box = Kit.Obj(name, screen, "Untagged", screen.layer);
 		box.AddComponent<BoxCollider>();

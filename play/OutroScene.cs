@@ -11,29 +11,29 @@ public static class OutroScene
 	public static void Build()
 	{
 		// ShowStaticTV stops the second source here: the music.
-		IntroScene.SoundParts(IntroScene.Obj("LevelLogic", null));
+		IntroScene.SoundParts(Kit.Obj("LevelLogic", null));
 
-		GameObject outro = IntroScene.Obj("Outro", null);
+		GameObject outro = Kit.Obj("Outro", null);
 		OutroAnime anime = outro.AddComponent<OutroAnime>();
 		// The intro adds its own language monitor when the menu's is missing; the outro needs one too.
 		if (!ServerConfig.GAME_STARTED)
 			outro.AddComponent<NLocExtention>();
 
-		GameObject ship = IntroScene.At(IntroScene.Obj("Ship", null), -8, 0);
+		GameObject ship = Kit.At(Kit.Obj("Ship", null), -8, 0);
 		string[] tweens = { "CP_1", "LookUp", "MoveDown", "CP_2", "LookLeft", "CP_3", "LookLeftAgain", "CP_4", "RotToSC", "RotToRIP", "CP_5" };
 		foreach (string tween in tweens)
 			IntroScene.Tween(ship, tween, tween.StartsWith("CP") ? 2f : 0.5f,
 				tween == "CP_4" ? "TalkToSuperComp" : tween == "RotToSC" ? "TalkToSCafterRot" : "", outro);
 		ship.AddComponent<PlayerAI>();
-		GameObject res = IntroScene.Obj("Res", ship);
+		GameObject res = Kit.Obj("Res", ship);
 		foreach (string segment in new[] { "top_res", "mid_res", "bot_res" })
-			IntroScene.Obj(segment, res).AddComponent<Renderer>();
+			Kit.Obj(segment, res).AddComponent<Renderer>();
 		GameObject shipCollider = Kit.Obj("PlayerCollider", ship, "PlayerCollider");
-		IntroScene.Local(shipCollider).AddComponent<BoxCollider>();
-		GameObject particles = IntroScene.Obj("Engine Particles", ship);
+		shipCollider.AddComponent<BoxCollider>();
+		GameObject particles = Kit.Obj("Engine Particles", ship);
 		particles.AddComponent<ParticleSystem>();
 
-		GameObject rip = IntroScene.At(IntroScene.Obj("RIP", null), 10, -2);
+		GameObject rip = Kit.At(Kit.Obj("RIP", null), 10, -2);
 		rip.AddComponent<BoxCollider>().isTrigger = true;
 		rip.AddComponent<GetTrigger>().ripTrigger = true;
 
@@ -41,45 +41,43 @@ public static class OutroScene
 		explosion.AddComponent<ParticleSystem>();
 		Host.RegisterPrefab("Prefabs/Explosion", explosion);
 
-		GameObject teleport = IntroScene.At(IntroScene.Obj("Teleport", null), -8, 0);
+		GameObject teleport = Kit.At(Kit.Obj("Teleport", null), -8, 0);
 		teleport.SetActive(false);
 
-		GameObject superComp = IntroScene.At(IntroScene.Obj("SuperComp", null), 8, 2);
+		GameObject superComp = Kit.At(Kit.Obj("SuperComp", null), 8, 2);
 		EilosEngine eilos = superComp.AddComponent<EilosEngine>();
-		GameObject effect = IntroScene.Obj("SuperComp Effect", superComp);
+		GameObject effect = Kit.Obj("SuperComp Effect", superComp);
 		effect.SetActive(false);
 		eilos.superCompEffect = effect;
 
-		GameObject camera2D = IntroScene.Obj("Camera 2D", null);
+		GameObject camera2D = Kit.Obj("Camera 2D", null);
 		camera2D.AddComponent<Camera>().orthographic = true;
 		IntroScene.Tween(camera2D, "Camera Shaking", 1f, "", null);
 
-		GameObject gui = IntroScene.Obj("_GUI (2D)", null, GuiLayer);
+		GameObject gui = Kit.Obj("_GUI (2D)", null, "Untagged", GuiLayer);
 		gui.AddComponent<Camera>().orthographic = true;
 		gui.AddComponent<UICamera>().eventReceiverMask = 1 << GuiLayer;
 		// The typewriter plays its talk sound from its label's grandparent.
-		GameObject anchor = IntroScene.Obj("Anchor", gui, GuiLayer);
+		GameObject anchor = Kit.Obj("Anchor", gui, "Untagged", GuiLayer);
 		anchor.AddComponent<AudioSource>().clip = new AudioClip { name = "talk", length = 0.05f };
 
 		// Balloon panels of the two speakers (kept clear) and the info panel the outro fades.
 		anime.balloonAlphas = new UIPanelAlpha[3];
 		string[] panels = { "Panel Prophet", "Panel SuperComp", "Panel INFO" };
 		for (int i = 0; i < panels.Length; i++)
-			anime.balloonAlphas[i] = IntroScene.Obj(panels[i], anchor, GuiLayer).AddComponent<UIPanelAlpha>();
+			anime.balloonAlphas[i] = Kit.Obj(panels[i], anchor, "Untagged", GuiLayer).AddComponent<UIPanelAlpha>();
 		UILabel info = Kit.Label("lbl_info", anime.balloonAlphas[2].gameObject);
-		IntroScene.Local(info.gameObject);
 		anime.infoLabel = info;
 		anime.infoTextObject = info.gameObject;
 
 		anime.BALLOONS = new GameObject[25];
 		eilos.outroLabels = new UILabel[25];
-		GameObject balloons = IntroScene.Obj("Balloons", anchor, GuiLayer);
+		GameObject balloons = Kit.Obj("Balloons", anchor, "Untagged", GuiLayer);
 		for (int i = 0; i < 25; i++)
 		{
-			GameObject balloon = IntroScene.Obj("Balloon " + (i + 1), balloons, GuiLayer);
+			GameObject balloon = Kit.Obj("Balloon " + (i + 1), balloons, "Untagged", GuiLayer);
 			balloon.AddComponent<Renderer>();
 			eilos.outroLabels[i] = Kit.Label("Label", balloon);
-			IntroScene.Local(eilos.outroLabels[i].gameObject);
 			balloon.SetActive(false);
 			anime.BALLOONS[i] = balloon;
 		}
@@ -87,16 +85,16 @@ public static class OutroScene
 		string[] speakers = { "Prophet Talking", "SuperComp Talking" };
 		for (int i = 0; i < 2; i++)
 		{
-			anime.talkingObjects[i] = IntroScene.Obj(speakers[i], anchor, GuiLayer);
+			anime.talkingObjects[i] = Kit.Obj(speakers[i], anchor, "Untagged", GuiLayer);
 			anime.talkingObjects[i].SetActive(false);
 		}
 
-		GameObject skip = IntroScene.Local(Kit.Button("btn_skip", anchor, "Outro", "SkipMovie", GuiLayer));
+		GameObject skip = Kit.Button("btn_skip", anchor, "Outro", "SkipMovie", GuiLayer);
 		Kit.Label("Label", skip, "SKIP");
 		IntroScene.Tween(skip, "SkipMovie", 0.5f, "", null);
 		skip.SetActive(false);
 
-		GameObject tv = IntroScene.Obj("TV Ending", anchor, GuiLayer);
+		GameObject tv = Kit.Obj("TV Ending", anchor, "Untagged", GuiLayer);
 		tv.SetActive(false);
 
 		anime.animationObjects = new GameObject[] { ship };

@@ -18,7 +18,7 @@ public static class StoryParts
 	{
 		int level = Application.loadedLevel;
 		// A lit beacon far right whose animations RenderOptimizer stops while it is out of sight.
-		GameObject beacon = IntroScene.At(Obj("Beacon", null, 0), 40, 6);
+		GameObject beacon = Kit.At(Kit.Obj("Beacon"), 40, 6);
 		beacon.AddComponent<Renderer>();
 		beacon.AddComponent<Animation2D>();
 		beacon.AddComponent<EffectsEngine>();
@@ -34,17 +34,17 @@ public static class StoryParts
 	{
 		GameObject anchor = GameObject.Find("_GUI (3D)/Camera/Anchor");
 		// The typewriter plays the talk sound from its label's grandparent.
-		GameObject eilos = Obj("Eilos", anchor, ChamberScene.GuiLayer);
+		GameObject eilos = Kit.Obj("Eilos", anchor, "Untagged", ChamberScene.GuiLayer);
 		eilos.transform.localPosition = new Vector3(0, 1.4f, 0);
 		eilos.AddComponent<AudioSource>().clip = new AudioClip { name = "talk", length = 0.05f };
 		// Started from a chamber (no menu before it), the chamber needs its own language monitor.
 		if (!ServerConfig.GAME_STARTED)
 			eilos.AddComponent<NLocExtention>();
 		EilosEngine engine = eilos.AddComponent<EilosEngine>();
-		GameObject balloon = Obj("Balloon", eilos, ChamberScene.GuiLayer);
-		engine.dialogLabel = IntroScene.Local(Kit.Label("lbl_eilos", balloon).gameObject).GetComponent<UILabel>();
+		GameObject balloon = Kit.Obj("Balloon", eilos, "Untagged", ChamberScene.GuiLayer);
+		engine.dialogLabel = Kit.Label("lbl_eilos", balloon);
 		// Shown while a line is typed; hides itself when the typing and the sound are over.
-		GameObject talking = Obj("Talking", eilos, ChamberScene.GuiLayer);
+		GameObject talking = Kit.Obj("Talking", eilos, "Untagged", ChamberScene.GuiLayer);
 		talking.AddComponent<IntroOnTypeEnd>();
 		talking.SetActive(false);
 		engine.talkingObject = talking;
@@ -57,7 +57,7 @@ public static class StoryParts
 		string[] routes = { "Route Speed", "Route Stability" };
 		for (int i = 0; i < routes.Length; i++)
 		{
-			GameObject route = IntroScene.At(Obj(routes[i], null, 0), i == 0 ? 10 : -24, 6);
+			GameObject route = Kit.At(Kit.Obj(routes[i]), i == 0 ? 10 : -24, 6);
 			BoxCollider box = route.AddComponent<BoxCollider>();
 			box.size = new Vector3(2, 4, 1);
 			box.isTrigger = true;
@@ -83,12 +83,12 @@ public static class StoryParts
 		tail.AddComponent<PlayerTail>();
 		Host.RegisterPrefab("Prefabs/PlatTail", tail);
 
-		GameObject tools = Obj("Editor Tools", null, 0);
+		GameObject tools = Kit.Obj("Editor Tools");
 		tools.AddComponent<FindAllStaticObjects>().disableTS = true;
 		tools.AddComponent<PlatTailInst>().timeToInst = true;
 		tools.AddComponent<FindPlayer>();
 
-		GameObject fly = IntroScene.At(Obj("Fly Camera", null, 0), 0, 3);
+		GameObject fly = Kit.At(Kit.Obj("Fly Camera"), 0, 3);
 		fly.AddComponent<Camera>();
 		fly.AddComponent<FlyCamera>().spd = 6;
 	}
@@ -108,13 +108,13 @@ public static class StoryParts
 		fin.lasers = new GameObject[5];
 		for (int i = 0; i < 5; i++)
 		{
-			fin.lasers[i] = IntroScene.At(Obj("PromoLaser " + (i + 1), null, 0), 8 + i, 3);
+			fin.lasers[i] = Kit.At(Kit.Obj("PromoLaser " + (i + 1)), 8 + i, 3);
 			fin.lasers[i].AddComponent<Renderer>();
 		}
-		GameObject door = IntroScene.At(Obj("PromoDoor", null, 0), 14, 3);
+		GameObject door = Kit.At(Kit.Obj("PromoDoor"), 14, 3);
 		door.tag = "KeyDoor";
 		door.AddComponent<BoxCollider>().isTrigger = true;
-		GameObject wingA = Obj("Door_A", door, 0), wingB = Obj("Door_B", door, 0);
+		GameObject wingA = Kit.Obj("Door_A", door), wingB = Kit.Obj("Door_B", door);
 		wingA.transform.localPosition = new Vector3(0, 1.5f, 0);
 		wingA.transform.localRotation = Quaternion.Euler(-90, 0, 0);
 		wingB.transform.localPosition = new Vector3(0, -1.5f, 0);
@@ -124,7 +124,7 @@ public static class StoryParts
 		foreach (string color in new[] { "red", "green", "blue", "silver" })
 			foreach (string end in new[] { "up", "down" })
 			{
-				GameObject lamp = Obj("l_" + color + "_" + end, door, 0);
+				GameObject lamp = Kit.Obj("l_" + color + "_" + end, door);
 				lamp.AddComponent<Renderer>();
 				lamp.SetActive(false);
 				fin.lights[n++] = lamp;
@@ -135,15 +135,10 @@ public static class StoryParts
 
 	static void Trigger(string name, float x, float y, bool lasersOff)
 	{
-		GameObject trigger = IntroScene.At(Obj(name, null, 0), x, y);
+		GameObject trigger = Kit.At(Kit.Obj(name), x, y);
 		BoxCollider box = trigger.AddComponent<BoxCollider>();
 		box.size = new Vector3(2, 2, 1);
 		box.isTrigger = true;
 		trigger.AddComponent<GetTrigger>().lasersOffTrigger = lasersOff;
-	}
-
-	static GameObject Obj(string name, GameObject parent, int layer)
-	{
-		return IntroScene.Local(Kit.Obj(name, parent, "Untagged", layer));
 	}
 }
