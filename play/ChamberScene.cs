@@ -59,7 +59,6 @@ public static class ChamberScene
 		GameObject ship = Kit.At(Kit.Obj("Player", null, "Player"), 0, 0.75f);
 		Rigidbody body = ship.AddComponent<Rigidbody>();
 		body.mass = 0.005f;
-		body.freezeRotation = true;
 		ship.AddComponent<Player>();
 		ship.AddComponent<PlayerAI>();
 		ship.AddComponent<CircleControls>();

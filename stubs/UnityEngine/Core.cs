@@ -89,14 +89,12 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c)); }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>()
 		{
 			foreach (GameObject g in transform.Subtree()) { if (!g.activeInHierarchy) continue; T c = g.GetComponent<T>(); if (c != null) return c; }
 			return default(T);
 		}
-		public T[] GetComponentsInChildren<T>() { return transform.Subtree().SelectMany(g => g.components.OfType<T>()).ToArray(); }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
@@ -114,7 +112,6 @@ namespace UnityEngine
 		public void SendMessage(string method, object value) { Host.Send(this, method, value, true, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string method, SendMessageOptions options) { Host.Send(this, method, null, false, options); }
 		public void SendMessage(string method, object value, SendMessageOptions options) { Host.Send(this, method, value, true, options); }
-		public bool CompareTag(string t) { return tag == t; }
 
 		public static GameObject Find(string path)
 		{
@@ -139,16 +136,12 @@ namespace UnityEngine
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
 		public void SendMessage(string method) { gameObject.SendMessage(method); }
 		public void SendMessage(string method, object value) { gameObject.SendMessage(method, value); }
 		public void SendMessage(string method, SendMessageOptions options) { gameObject.SendMessage(method, options); }
 		public void SendMessage(string method, object value, SendMessageOptions options) { gameObject.SendMessage(method, value, options); }
-		public bool CompareTag(string t) { return gameObject.tag == t; }
 		internal virtual bool Runs { get { return false; } }
 	}
 
@@ -192,14 +185,7 @@ namespace UnityEngine
 			object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
 			return Host.StartRoutine(this, (IEnumerator)m.Invoke(this, args), method);
 		}
-		public void StopCoroutine(string method) { foreach (Coroutine c in coroutines) if (c.methodName == method) c.done = true; }
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in coroutines) if (c.stack.Contains(routine)) c.done = true; }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; }
 		public void Invoke(string method, float time) { invokes.Add(new KeyValuePair<string, float>(method, Time.time + time)); }
-		public void CancelInvoke() { invokes.Clear(); }
-		public void CancelInvoke(string method) { invokes.RemoveAll(i => i.Key == method); }
-		public bool IsInvoking(string method) { return invokes.Any(i => i.Key == method); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -225,10 +211,7 @@ namespace UnityEngine
 				if (was != gameObject.activeInHierarchy) Host.ActivationChanged(gameObject, !was);
 			}
 		}
-		public void SetParent(Transform p) { parent = p; }
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		public Vector3 lossyScale { get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); } }
@@ -243,10 +226,7 @@ namespace UnityEngine
 			set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -254,11 +234,9 @@ namespace UnityEngine
 			Vector3 l = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
 			return new Vector3(s.x == 0 ? 0 : l.x / s.x, s.y == 0 ? 0 : l.y / s.y, s.z == 0 ? 0 : l.z / s.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
 		public void Translate(Vector3 v) { Translate(v, Space.Self); }
 		public void Translate(Vector3 v, Space space) { position += space == Space.Self ? rotation * v : v; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
 		public void Rotate(Vector3 euler, Space space)
 		{
@@ -266,8 +244,6 @@ namespace UnityEngine
 			if (space == Space.Self) localRotation = localRotation * q;
 			else rotation = q * rotation;
 		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
 		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
@@ -276,7 +252,6 @@ namespace UnityEngine
 		}
 		// The old two-argument form: about a world axis through the object's own position, angle in radians.
 		public void RotateAround(Vector3 axis, float angle) { rotation = Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis) * rotation; }
-		public void LookAt(Transform target) { rotation = Quaternion.LookRotation(target.position - position); }
 
 		public Transform Find(string path)
 		{
@@ -301,30 +276,21 @@ namespace UnityEngine
 	public class YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction { public readonly float seconds; public WaitForSeconds(float s) { seconds = s; } }
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 	public sealed class AsyncOperation : YieldInstruction { public bool isDone; public float progress; }
 
 	public static class Time
 	{
 		public static float time { get; internal set; }
 		public static float timeSinceLevelLoad { get { return time - Host.levelLoadTime; } }
-		public static float realtimeSinceStartup { get { return time; } }
-		public static int frameCount { get; internal set; }
-		public static float timeScale = 1;
 		public static float fixedDeltaTime = 0.02f;
 		public static float deltaTime { get { return 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60); } }
 	}
 
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return true; } }
 		public static void Log(object message) { Host.Print(message == null ? "Null" : message.ToString()); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Host.Print("Warning: " + message); }
 		public static void LogError(object message) { Host.Print("Error: " + message); }
-		public static void LogException(Exception e) { Host.Print("Exception: " + e); }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-		public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
 	}
 
 	public static class Application
@@ -335,15 +301,12 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
 		public static bool isWebPlayer { get { return false; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
 		public static string srcValue { get { return ""; } }
 		public static string absoluteURL { get { return ""; } }
 		public static string persistentDataPath { get { return Host.DataPath; } }
 		public static NetworkReachability internetReachability { get { return Host.Online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable; } }
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; }
-		public static int levelCount { get { return Host.scenes.Count; } }
 		public static void LoadLevel(int index) { Host.Load(index, false, true); }
 		public static void LoadLevel(string name) { Host.Load(Host.Index(name), false, true); }
 		public static void LoadLevelAdditive(int index) { Host.Load(index, true, true); }
@@ -359,15 +322,12 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return Host.held.Contains(key); }
 		public static bool GetKey(string key) { KeyCode k; return Enum.TryParse(key, true, out k) && GetKey(k) || key == "up" && GetKey(KeyCode.UpArrow) || key == "down" && GetKey(KeyCode.DownArrow) || key == "left" && GetKey(KeyCode.LeftArrow) || key == "right" && GetKey(KeyCode.RightArrow) || key == "escape" && GetKey(KeyCode.Escape); }
 		public static bool GetKeyDown(KeyCode key) { return Host.held.Contains(key) && !Host.heldBefore.Contains(key); }
-		public static bool GetKeyDown(string key) { KeyCode k; return Enum.TryParse(key, true, out k) && GetKeyDown(k); }
-		public static bool GetKeyUp(KeyCode key) { return !Host.held.Contains(key) && Host.heldBefore.Contains(key); }
 		public static float GetAxis(string axis)
 		{
 			if (axis == "Horizontal") return (GetKey(KeyCode.RightArrow) || GetKey(KeyCode.D) ? 1 : 0) - (GetKey(KeyCode.LeftArrow) || GetKey(KeyCode.A) ? 1 : 0);
 			if (axis == "Vertical") return (GetKey(KeyCode.UpArrow) || GetKey(KeyCode.W) ? 1 : 0) - (GetKey(KeyCode.DownArrow) || GetKey(KeyCode.S) ? 1 : 0);
 			return 0;
 		}
-		public static bool anyKey { get { return Host.held.Count > 0; } }
 	}
 
 	public static class PlayerPrefs
@@ -375,12 +335,9 @@ namespace UnityEngine
 		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 		static string File { get { return System.IO.Path.Combine(Host.DataPath, "prefs.txt"); } }
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int def) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : def; }
-		public static float GetFloat(string key) { return GetFloat(key, 0); }
-		public static float GetFloat(string key, float def) { object v; return values.TryGetValue(key, out v) && v is float ? (float)v : def; }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string def) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : def; }
+		public static int GetInt(string key) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : 0; }
+		public static float GetFloat(string key) { object v; return values.TryGetValue(key, out v) && v is float ? (float)v : 0; }
+		public static string GetString(string key) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : ""; }
 		public static void SetInt(string key, int v) { values[key] = v; }
 		public static void SetFloat(string key, float v) { values[key] = v; }
 		public static void SetString(string key, string v) { values[key] = v; }
@@ -468,9 +425,9 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToList()) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			objects.Clear(); doomed.Clear(); pendingAwake.Clear(); prefabs.Clear(); held.Clear(); heldBefore.Clear(); Log.Clear();
 			building = 0; inFrame = false; pendingLoad = -1; pendingOp = null;
-			Time.time = 0; Time.frameCount = 0; Time.timeScale = 1; levelLoadTime = 0;
 			Application.targetFrameRate = -1; Application.loadedLevel = 0; Application.loadedLevelName = "";
 			QuitRequested = false;
+			Time.time = 0; levelLoadTime = 0;
 			ScreenWidth = 1280; ScreenHeight = 720;
 			DataPath = Env("GAME_DATA", System.IO.Path.Combine(Environment.CurrentDirectory, "gamedata"));
 			Online = Env("GAME_ONLINE", "0") == "1";
@@ -495,7 +452,6 @@ namespace UnityEngine
 		}
 
 		public static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed).ToList(); }
-		public static bool Building { get { return building > 0; } }
 
 		internal static void Created(GameObject g) { objects.Add(g); }
 
@@ -725,7 +681,6 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			inFrame = true;
-			Time.frameCount++;
 			foreach (Component c in Running())
 			{
 				Behaviour b = c as Behaviour;

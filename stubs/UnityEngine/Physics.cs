@@ -8,42 +8,25 @@ namespace UnityEngine
 {
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
-		public float mass = 1, drag, angularDrag = 0.05f;
-		public bool useGravity = true, isKinematic, freezeRotation;
+		public Vector3 velocity;
+		public float mass = 1, drag;
+		public bool useGravity = true;
 
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			switch (mode)
-			{
-				case ForceMode.Force: velocity += force * (Time.fixedDeltaTime / mass); break;
-				case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-				case ForceMode.Impulse: velocity += force / mass; break;
-				default: velocity += force; break;
-			}
-		}
+		// A continuous force, applied over one physics step.
+		public void AddForce(Vector3 force) { velocity += force * (Time.fixedDeltaTime / mass); }
 		public void AddRelativeForce(Vector3 force) { AddForce(transform.rotation * force); }
-		public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.rotation * force, mode); }
-		public void AddTorque(Vector3 torque) { angularVelocity += torque * (Time.fixedDeltaTime / mass); }
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; }
 
 		internal void Step(float dt)
 		{
-			if (isKinematic) return;
 			if (useGravity) velocity += Physics.gravity * dt;
 			velocity *= Mathf.Max(0, 1 - drag * dt);
-			angularVelocity *= Mathf.Max(0, 1 - angularDrag * dt);
 			transform.position += velocity * dt;
-			if (!freezeRotation && angularVelocity.magnitude > 1e-5f) transform.Rotate(angularVelocity * (dt * Mathf.Rad2Deg), Space.World);
 		}
 	}
 
 	public class Collider : Component
 	{
 		public bool enabled = true, isTrigger;
-		public Rigidbody attachedRigidbody { get { for (Transform t = transform; t != null; t = t.parent) { Rigidbody r = t.GetComponent<Rigidbody>(); if (r != null) return r; } return null; } }
 		internal virtual Vector3 Center { get { return transform.position; } }
 		internal virtual Vector3 HalfSize { get { Vector3 s = transform.lossyScale; return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)) * 0.5f; } }
 	}
@@ -55,13 +38,9 @@ namespace UnityEngine
 		internal override Vector3 HalfSize { get { Vector3 s = Vector3.Scale(size, transform.lossyScale); return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)) * 0.5f; } }
 	}
 
-	public class SphereCollider : Collider { public float radius = 0.5f; public Vector3 center; }
-	public class MeshCollider : Collider { }
-
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
@@ -72,19 +51,11 @@ namespace UnityEngine
 		public readonly Collider collider;
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-		public Vector3 relativeVelocity { get { Rigidbody r = rigidbody; return r == null ? Vector3.zero : r.velocity; } }
 	}
 
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-
-		public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit hit; return Raycast(origin, direction, out hit, float.PositiveInfinity, -1); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { RaycastHit hit; return Raycast(origin, direction, out hit, distance, -1); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { RaycastHit hit; return Raycast(origin, direction, out hit, distance, layerMask); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(origin, direction, out hit, float.PositiveInfinity, -1); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { return Raycast(origin, direction, out hit, distance, -1); }
 
 		/// <summary>The nearest active collider whose box (axis-aligned) the ray crosses within distance.</summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int layerMask)
@@ -97,7 +68,7 @@ namespace UnityEngine
 				Vector3 lo = c.Center - c.HalfSize, hi = c.Center + c.HalfSize;
 				float tmin = 0, tmax = best;
 				if (!Slab(origin.x, d.x, lo.x, hi.x, ref tmin, ref tmax) || !Slab(origin.y, d.y, lo.y, hi.y, ref tmin, ref tmax) || !Slab(origin.z, d.z, lo.z, hi.z, ref tmin, ref tmax)) continue;
-				if (tmin <= best && (hit.collider == null || tmin < hit.distance)) { best = tmin; hit.collider = c; hit.distance = tmin; hit.point = origin + d * tmin; }
+				if (tmin <= best && (hit.collider == null || tmin < hit.distance)) { best = tmin; hit.collider = c; hit.distance = tmin; }
 			}
 			return hit.collider != null;
 		}
