@@ -56,7 +56,8 @@ public class ServerConfig : MonoBehaviour
 	string ConfigValue (string _text, string _key) 
 	{
 		string value = _text.After(_key);
-		return value.Substring(0, value.IndexOf("\n")).Trim();
+		int end = value.IndexOf("\n");
+		return (end < 0 ? value : value.Substring(0, end)).Trim();
 	}
 
 	IEnumerator CountTime () 

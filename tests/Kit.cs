@@ -21,7 +21,7 @@ public abstract class GameTest : IDisposable
 		dataDir = Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dataDir);
 		Environment.SetEnvironmentVariable("GAME_DATA", dataDir);
-		foreach (string v in new[] { "GAME_ONLINE", "GAME_FILES", "GAME_BATCH_CODES", "GAME_USER" }) Environment.SetEnvironmentVariable(v, null);
+		foreach (string v in new[] { "GAME_ONLINE", "GAME_FILES", "GAME_BATCH_CODES", "GAME_BATCH_OFFER", "GAME_USER" }) Environment.SetEnvironmentVariable(v, null);
 		Start();
 	}
 

@@ -286,6 +286,9 @@ public class MenuTests : GameTest
 		Assert.StartsWith("Разбейтесь 10", Text(M + "Achievements/19/description"));
 		Assert.StartsWith("Совет", Text(M + "Levels/tips_label"));
 		Assert.Equal("ru", PlayerPrefs.GetString("locale_lang"));
+		Do("click " + M + "MainMenu/LanguageWindow/lang_en-PH");
+		Assert.Equal("Maglaro", Text(M + "MainMenu/Buttons/btn_play/Label"));   // Filipino, not English
+		Do("click " + M + "MainMenu/LanguageWindow/lang_ru");
 		Restart();
 		Menu();
 		Assert.Equal("ru", SmartLocalization.LanguageManager.Instance.LoadedLanguage);

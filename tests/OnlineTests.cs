@@ -105,10 +105,12 @@ public class OnlineTests : GameTest
 		Restart();
 		Host.Online = true;
 		ServerConfig.useTestConfig = true;
-		Host_("cfg/test_cfg/test_id.gb", "3", "cfg/test_cfg/test_config.gb", "version=7.7\nmaintenance=false\neveryplay_btn=true\n");
+		// Its last line has no closing newline.
+		Host_("cfg/test_cfg/test_id.gb", "3", "cfg/test_cfg/test_config.gb", "version=7.7\nmaintenance=false\neveryplay_btn=true");
 		Menu();
 		Assert.Equal(3, RallaDorSays.NEWS_ID);
 		Assert.Equal("7.7", ServerConfig.NEWEST_VERSION);
+		Assert.True(ServerConfig.SHOW_EVERYPLAY_BTN);
 	}
 
 	[Fact]
@@ -200,6 +202,17 @@ public class OnlineTests : GameTest
 		Do("click " + Shop + "btn_redeem_batch");
 		Assert.Equal(Loc("RedeemWindow.NoInternet"), Text(Shop + "lbl_batch"));
 		Assert.DoesNotContain("Batch: code GOLD1", Log);
+	}
+
+	[Fact]
+	public void J13_BatchAutomaticOfferUnlocksItsFeaturesAndShowsTheNotification()
+	{
+		Host.BatchOffer = "golden_ship";
+		Menu();
+		Assert.True(InGameShop.GOLDEN_SHIP);
+		Assert.Equal("true", PlayerPrefs.GetString("golden_ship"));
+		Assert.True(Obj(Shop + "BatchNotification").activeSelf);
+		Assert.Equal(1, Obj(Shop + "BatchNotification").GetComponent<Animation>().plays);
 	}
 
 	NPC_Manager Npc { get { return Obj(Shop + "NPC_Manager").GetComponent<NPC_Manager>(); } }

@@ -1,4 +1,5 @@
-// Stand-in for the Batch plug-in's component: its unlock and push modules and the start call.
+// Stand-in for the Batch plug-in's component: its unlock and push modules and the start call, which
+// hands on the server's automatic offer.
 using UnityEngine;
 
 namespace Batch
@@ -11,6 +12,7 @@ namespace Batch
 		public void StartPlugin(Config config)
 		{
 			Host.Print("Batch: started with key " + config.AndroidAPIKey);
+			Unlock.OfferAutomatically();
 		}
 	}
 }

@@ -1,7 +1,8 @@
 // Stand-in for the Batch plug-in's unlock module and its redeem server: a code is looked up in the
 // file Host.BatchCodesFile names (`CODE=feature,feature` lines); a known code raises
-// RedeemCodeSuccess with an offer of those features, any other RedeemCodeFailed. Nothing here makes
-// an automatic offer, so RedeemAutomaticOffer is never raised.
+// RedeemCodeSuccess with an offer of those features, any other RedeemCodeFailed. The server's
+// automatic offer for this player is Host.BatchOffer (`feature,feature`), raised as
+// RedeemAutomaticOffer when the plug-in starts; nothing is offered when it is unset.
 using System;
 using System.IO;
 using System.Linq;
@@ -26,11 +27,25 @@ namespace Batch
 				if (RedeemCodeFailed != null) RedeemCodeFailed(code, FailReason.InvalidCode, new CodeErrorInfo());
 				return;
 			}
-			var offer = new Offer();
-			foreach (string reference in line.Substring(code.Length + 1).Split(','))
-				offer.Features.Add(new Feature { Reference = reference.Trim() });
+			Offer offer = OfferOf(line.Substring(code.Length + 1));
 			Host.Print("Batch: code " + code + " redeemed: " + string.Join(", ", offer.Features.Select(f => f.Reference)));
 			if (RedeemCodeSuccess != null) RedeemCodeSuccess(code, offer);
+		}
+
+		internal void OfferAutomatically()
+		{
+			if (string.IsNullOrEmpty(Host.BatchOffer)) return;
+			Offer offer = OfferOf(Host.BatchOffer);
+			Host.Print("Batch: automatic offer: " + string.Join(", ", offer.Features.Select(f => f.Reference)));
+			if (RedeemAutomaticOffer != null) RedeemAutomaticOffer(offer);
+		}
+
+		static Offer OfferOf(string features)
+		{
+			var offer = new Offer();
+			foreach (string reference in features.Split(','))
+				offer.Features.Add(new Feature { Reference = reference.Trim() });
+			return offer;
 		}
 	}
 }

@@ -386,7 +386,7 @@ namespace UnityEngine
 	/// <summary>The host program's side of the engine: settings, scenes, frames, contacts and the log.</summary>
 	public static class Host
 	{
-		public static string DataPath, FileHostBase, BatchCodesFile, SignedInUser;
+		public static string DataPath, FileHostBase, BatchCodesFile, BatchOffer, SignedInUser;
 		public static bool Online;
 		public static int ScreenWidth = 1280, ScreenHeight = 720;
 		public static bool QuitRequested;
@@ -433,6 +433,7 @@ namespace UnityEngine
 			Online = Env("GAME_ONLINE", "0") == "1";
 			FileHostBase = Env("GAME_FILES", new Uri(System.IO.Path.Combine(AppContext.BaseDirectory, "files")).AbsoluteUri);
 			BatchCodesFile = Env("GAME_BATCH_CODES", null);
+			BatchOffer = Env("GAME_BATCH_OFFER", null);
 			SignedInUser = Env("GAME_USER", null);
 			PlayerPrefs.Load();
 		}
