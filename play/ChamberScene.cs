@@ -10,7 +10,8 @@ public static class ChamberScene
 
 	public static void Build()
 	{
-		// The project's physics setting: a light gravity the ship's engine can beat on every difficulty.
+		// A value chosen for this scene, as is the ship's mass: a light gravity the ship's engine can
+		// beat on every difficulty.
 		Physics.gravity = new Vector3(0, -3f, 0);
 
 		BuildLevelLogic();

@@ -17,6 +17,7 @@ public static class Runner
 	}
 
 	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+	static string N(float f) { return f.ToString("0.###", CultureInfo.InvariantCulture); }
 
 	// The path is the rest of the line after the command word, less the trailing numbers some commands take.
 	static string PathOf(string line, int trailing)
@@ -33,8 +34,12 @@ public static class Runner
 		return go;
 	}
 
+	// Commands that deliver a person's input: the engine runs every pending Start before them.
+	static readonly string[] inputs = { "click", "press", "release", "drag", "type", "key", "stick", "touch", "leave" };
+
 	static void Execute(string[] w, string line)
 	{
+		if (inputs.Contains(w[0])) Host.StartDue();
 		switch (w[0])
 		{
 			case "load":
@@ -97,12 +102,17 @@ public static class Runner
 				break;
 			}
 			case "stick":
+			{
+				// The HUD's joystick takes no touch while the game hides it (scouting).
+				InGameGUI hud = UnityEngine.Object.FindObjectOfType<InGameGUI>();
+				if (hud != null && !hud.analogJoy.gameObject.activeInHierarchy) { Host.Print("stick not taken: the joystick is hidden"); break; }
 				EasyJoystick.Hold(new Vector2(F(w[1]), F(w[2])));
 				Host.Print("stick at " + w[1] + " " + w[2]);
 				if (w.Length > 3) Host.Run(F(w[3])); else Host.Frame();
 				EasyJoystick.Release();
 				Host.Frame();
 				break;
+			}
 			case "touch":
 			case "leave":
 			{
@@ -140,11 +150,29 @@ public static class Runner
 		if (go == null) { Host.Print(path + ": not found"); return; }
 		Vector3 p = go.transform.position;
 		Host.Print(go.transform.Path + ": " + (go.activeInHierarchy ? "active" : "inactive") + ", tag " + go.tag + ", layer " + go.layer + ", at " + p + ", rotation " + go.transform.eulerAngles);
+		if (go.transform.localScale != Vector3.one) Host.Print("  scale: " + go.transform.localScale);
 		UILabel label = go.GetComponent<UILabel>();
-		if (label != null) Host.Print("  text: " + label.text);
+		if (label != null) Host.Print("  text: " + label.text + "\n  label alpha " + N(label.alpha) + ", depth " + label.depth);
+		UISprite sprite = go.GetComponent<UISprite>();
+		if (sprite != null) Host.Print("  sprite alpha " + N(sprite.alpha) + ", depth " + sprite.depth);
+		UIPanelAlpha panel = go.GetComponent<UIPanelAlpha>();
+		if (panel != null) Host.Print("  panel alpha " + N(panel.alpha));
+		Camera cam = go.GetComponent<Camera>();
+		if (cam != null) Host.Print("  camera " + (cam.orthographic ? "orthographic, size " + N(cam.orthographicSize) : "perspective, field of view " + N(cam.fieldOfView)) + ", culling mask " + cam.cullingMask);
+		UICamera uiCam = go.GetComponent<UICamera>();
+		if (uiCam != null) Host.Print("  click mask " + (int)uiCam.eventReceiverMask);
+		UIRoot root = go.GetComponent<UIRoot>();
+		if (root != null) Host.Print("  manual height " + root.manualHeight);
+		Renderer renderer = go.GetComponent<Renderer>();
+		if (renderer != null) Host.Print("  colour " + renderer.material.color);
+		Rigidbody body = go.GetComponent<Rigidbody>();
+		if (body != null) Host.Print("  velocity " + body.velocity);
+		if (go.GetComponent<Player>() != null) Host.Print("  ship state " + Player.state + ", shield " + Player.shield);
 		Host.Print("  components: " + string.Join(", ", go.GetComponents<Component>()
-			.Where(c => !(c is Transform) && (!(c is Behaviour) || ((Behaviour)c).enabled)).Select(c => c.GetType().Name)));
-		string kids = string.Join(", ", go.transform.Cast<Transform>().Select(t => t.gameObject.name + (t.gameObject.activeSelf ? "" : " (off)")));
+			.Where(c => !(c is Transform) && (!(c is Behaviour) || ((Behaviour)c).enabled) && (!(c is Collider) || ((Collider)c).enabled)).Select(c => c.GetType().Name)));
+		// A button's widgets are its children: their alpha shows it dimmed.
+		string kids = string.Join(", ", go.transform.Cast<Transform>().Select(t => t.gameObject.name + (t.gameObject.activeSelf ? "" : " (off)")
+			+ (t.GetComponent<UISprite>() != null ? " (alpha " + N(t.GetComponent<UISprite>().alpha) + ")" : t.GetComponent<UILabel>() != null ? " (alpha " + N(t.GetComponent<UILabel>().alpha) + ")" : "")));
 		if (kids.Length > 0) Host.Print("  children: " + kids);
 	}
 }

@@ -43,13 +43,13 @@ public class OnlineTests : GameTest
 		Menu();
 		Assert.True(Shown(M + "MainMenu/btn_rallador/news"));
 		Do("click " + M + "MainMenu/btn_rallador");
+		Do("click " + M + "MainMenu/News/Content/btn_link");      // at once: the panel has started
+		Assert.Contains("OpenURL http://news.example/a", Log);
 		Do("wait 0.1");
 		Assert.Equal("Six chambers more\n", Text(M + "MainMenu/News/Content/lbl_content"));
 		Assert.Equal("Hey there Prophet,", Text(M + "MainMenu/News/Content/lbl_greeting"));
 		Assert.False(Shown(M + "MainMenu/btn_rallador/news"));
 		Assert.Equal(6, PlayerPrefs.GetInt("last_news_id"));
-		Do("click " + M + "MainMenu/News/Content/btn_link");
-		Assert.Contains("OpenURL http://news.example/a", Log);
 		Do("click " + M + "MainMenu/btn_rallador");                 // closes the panel
 		Assert.False(Shown(M + "MainMenu/News/Content"));
 

@@ -682,11 +682,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			inFrame = true;
-			foreach (Component c in Running())
-			{
-				Behaviour b = c as Behaviour;
-				if (b != null && !b.started && c.Runs) { b.started = true; Call(c, "Start"); }
-			}
+			StartDue();
 			foreach (Component c in Running()) if (c.Runs && (!(c is Behaviour) || ((Behaviour)c).started)) Call(c, "Update");
 			foreach (Rigidbody r in Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList()) r.Step(Time.deltaTime);
 			RunCoroutines(false);
@@ -695,11 +691,23 @@ namespace UnityEngine
 			foreach (Component c in Running()) if (c.Runs && (!(c is Behaviour) || ((Behaviour)c).started)) Call(c, "LateUpdate");
 			RunCoroutines(true);
 			Visibility();
+			foreach (AudioSource a in Live().SelectMany(g => g.components.OfType<AudioSource>()).ToList()) a.EndFrame();
 			foreach (var d in doomed.Where(d => d.Value <= Time.time + 1e-5f).ToList()) { doomed.Remove(d); DestroyNow(d.Key); }
 			heldBefore.Clear(); heldBefore.UnionWith(held);
 			Time.time += Time.deltaTime;
 			inFrame = false;
 			if (pendingLoad >= 0) { int l = pendingLoad; pendingLoad = -1; DoLoad(l, pendingAdditive); if (pendingOp != null) { pendingOp.isDone = true; pendingOp.progress = 1; } }
+		}
+
+		/// <summary>Start of every running behaviour that has not started yet: due before a frame's
+		/// input and its Updates.</summary>
+		public static void StartDue()
+		{
+			foreach (Component c in Running())
+			{
+				Behaviour b = c as Behaviour;
+				if (b != null && !b.started && c.Runs) { b.started = true; Call(c, "Start"); }
+			}
 		}
 
 		// OnBecameVisible/OnBecameInvisible when a renderer's box enters or leaves the view of every active camera that draws its layer

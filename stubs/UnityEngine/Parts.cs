@@ -76,8 +76,10 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		// Every clip this source started, as "name at volume", for the host to read.
+		// Every clip this source started, as "name at volume", with the volume the source has when
+		// that frame ends (the host prints each one then).
 		public readonly List<string> played = new List<string>();
+		readonly List<KeyValuePair<string, float>> starting = new List<KeyValuePair<string, float>>();
 		float mEnd = -1f;
 		float mOneShotEnd = -1f;
 
@@ -86,7 +88,7 @@ namespace UnityEngine
 		public void Play()
 		{
 			if (clip == null) return;
-			Record(clip, volume);
+			starting.Add(new KeyValuePair<string, float>(clip.name, 1f));
 			mEnd = Time.time + clip.length;
 		}
 
@@ -97,13 +99,18 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip oneShot, float volumeScale)
 		{
 			if (oneShot == null) return;
-			Record(oneShot, volume * volumeScale);
+			starting.Add(new KeyValuePair<string, float>(oneShot.name, volumeScale));
 			mOneShotEnd = Mathf.Max(mOneShotEnd, Time.time + oneShot.length);
 		}
 
-		void Record(AudioClip c, float v)
+		internal void EndFrame()
 		{
-			played.Add(c.name + " at " + v.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+			foreach (var start in starting)
+			{
+				played.Add(start.Key + " at " + (volume * start.Value).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+				Host.Print("sound: " + played[played.Count - 1] + " (" + gameObject.name + ")");
+			}
+			starting.Clear();
 		}
 	}
 
