@@ -7,6 +7,8 @@ using UnityEngine;
 public static class ChamberScene
 {
 	public const int GuiLayer = 8;
+	// The chamber whose door the patrol opens (the door's inspector switch).
+	public const int PatrolDoorLevel = 6;
 
 	public static void Build()
 	{
@@ -132,7 +134,7 @@ public static class ChamberScene
 		GameObject door = Kit.At(Kit.Obj("Door", null, "Door"), 0, 15);
 		Box(door, new Vector3(2, 6, 1), true);
 		Wings(door);
-		door.AddComponent<OnDoorTrigger>();
+		door.AddComponent<OnDoorTrigger>().openThisDoor = Application.loadedLevel == PatrolDoorLevel;
 
 		GameObject keyDoor = Kit.At(Kit.Obj("KeyDoor", null, "KeyDoor"), 5, 15);
 		Box(keyDoor, new Vector3(2, 6, 1), true);
@@ -156,7 +158,8 @@ public static class ChamberScene
 			go.transform.localRotation = Quaternion.Euler(-90, 0, 0);
 			Box(go, new Vector3(1, 1, 1), false);
 		}
-		press.AddComponent<CannonPress>();
+		// Odd chambers press in mode 1, even ones in mode 2.
+		press.AddComponent<CannonPress>().pressorBehaviour = Application.loadedLevel % 2 == 0 ? 2 : 1;
 	}
 
 	static void Wings(GameObject door)
@@ -169,15 +172,18 @@ public static class ChamberScene
 		b.transform.localRotation = Quaternion.Euler(90, 0, 0);
 	}
 
-	// Each pusher's trigger is a child: the pusher reads its parent's rotation.
+	// Each pusher's trigger is a child: the pusher reads its parent's rotation, turned by a quarter
+	// from one chamber to the next (the propeller at 90 in chamber 3, the magnet at 0 in chamber 4).
 	static void BuildPushers()
 	{
+		int level = Application.loadedLevel;
 		GameObject propeller = Kit.At(Kit.Obj("AirPropeller", null), -14, 4);
-		propeller.transform.localRotation = Quaternion.Euler(0, 0, 90);
+		propeller.transform.localRotation = Quaternion.Euler(0, 0, 90 * ((level + 2) % 4));
 		propeller.AddComponent<AirPropeller>();
 		Box(Kit.Obj("AirTrigger", propeller, "AirTrigger"), new Vector3(2, 4, 1), true);
 
 		GameObject magnet = Kit.At(Kit.Obj("Magnetto", null), -14, 10);
+		magnet.transform.localRotation = Quaternion.Euler(0, 0, 90 * (level % 4));
 		magnet.AddComponent<Magnetto>();
 		Box(Kit.Obj("MagnetTrigger", magnet, "MagnetTrigger"), new Vector3(2, 4, 1), true);
 
@@ -230,6 +236,7 @@ public static class ChamberScene
 		uiCam.orthographic = true;
 		uiCam.orthographicSize = 1f;
 		camObj.AddComponent<UICamera>().eventReceiverMask = 1 << GuiLayer;
+		camObj.AddComponent<OverwriteCamFOV>();
 		GameObject anchor = Kit.Obj("Anchor", camObj, "Untagged", GuiLayer);
 		GameObject panel = Kit.Obj("Panel GUI", anchor, "Untagged", GuiLayer);
 		const string gui = "_GUI (3D)/Camera/Anchor/Panel GUI";

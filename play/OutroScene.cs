@@ -1,7 +1,7 @@
 // Scene 23: the outro. The ship's tween events carry the callbacks (CP_4 -> TalkToSuperComp, RotToSC ->
 // TalkToSCafterRot); 25 balloons whose labels SuperComp's EilosEngine keeps on the outro lines; the
-// info panel with its typed label; the RIP trigger the ship flies into (`touch RIP`); the explosion,
-// the TV ending and the skip button.
+// info panel with its typed label; the RIP trigger the ship reaches at the end of CP_5; the
+// explosion, the TV ending and the skip button.
 using UnityEngine;
 
 public static class OutroScene
@@ -21,9 +21,11 @@ public static class OutroScene
 
 		GameObject ship = Kit.At(Kit.Obj("Ship", null), -8, 0);
 		string[] tweens = { "CP_1", "LookUp", "MoveDown", "CP_2", "LookLeft", "CP_3", "LookLeftAgain", "CP_4", "RotToSC", "RotToRIP", "CP_5" };
+		GameObject rip = Kit.At(Kit.Obj("RIP", null), 10, -2);
 		foreach (string tween in tweens)
 			IntroScene.Tween(ship, tween, tween.StartsWith("CP") ? 2f : 0.5f,
-				tween == "CP_4" ? "TalkToSuperComp" : tween == "RotToSC" ? "TalkToSCafterRot" : "", outro);
+				tween == "CP_4" ? "TalkToSuperComp" : tween == "RotToSC" ? "TalkToSCafterRot" : tween == "CP_5" ? "Reached" : "",
+				tween == "CP_5" ? rip : outro);
 		ship.AddComponent<PlayerAI>();
 		GameObject res = Kit.Obj("Res", ship);
 		foreach (string segment in new[] { "top_res", "mid_res", "bot_res" })
@@ -33,9 +35,9 @@ public static class OutroScene
 		GameObject particles = Kit.Obj("Engine Particles", ship);
 		particles.AddComponent<ParticleSystem>();
 
-		GameObject rip = Kit.At(Kit.Obj("RIP", null), 10, -2);
 		rip.AddComponent<BoxCollider>().isTrigger = true;
 		rip.AddComponent<GetTrigger>().ripTrigger = true;
+		rip.AddComponent<Arrival>().ship = shipCollider;
 
 		GameObject explosion = Kit.Obj("Explosion");
 		explosion.AddComponent<ParticleSystem>();
@@ -106,4 +108,13 @@ public static class OutroScene
 		anime.tvEnding = tv;
 		anime.eilosEngine = eilos;
 	}
+}
+
+/// <summary>The host's part at the end of a tween that carries the ship into a trigger (the tween
+/// stand-in moves nothing): the ship's collider meets this object's, as `touch` delivers it.</summary>
+public class Arrival : MonoBehaviour
+{
+	public GameObject ship;
+
+	void Reached() { Host.Contact(ship, gameObject, true); }
 }

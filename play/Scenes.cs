@@ -1,6 +1,7 @@
 using UnityEngine;
 
-/// <summary>The build's scene list: the menu, the 21 test chambers, the intro and the outro.</summary>
+/// <summary>The build's scene list: the menu, the 21 test chambers, the intro and the outro; then, outside
+/// the level chain, the two promo shots (chambers with an orthographic camera).</summary>
 public static class Scenes
 {
 	public static void RegisterAll()
@@ -9,5 +10,7 @@ public static class Scenes
 		for (int i = 1; i <= 21; i++) Host.Register(i, "Level" + i, ChamberScene.Build);
 		Host.Register(22, "Intro", IntroScene.Build);
 		Host.Register(23, "Outro", OutroScene.Build);
+		Host.Register(StoryParts.PromoCamLevel, "PromoCam", ChamberScene.Build);
+		Host.Register(StoryParts.PromoFinLevel, "PromoFin", ChamberScene.Build);
 	}
 }

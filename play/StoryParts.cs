@@ -1,13 +1,13 @@
 // The chambers' story parts, added at the end of the chamber builder: Black's dialogue (EilosEngine,
 // its balloon label and talking mark) in the story chambers, chamber 4's route triggers, a beacon
 // with RenderOptimizer in every chamber, the editor tools in chamber 16, and the promo shots on
-// the level camera in chambers 17 (PromoCam) and 19 (PromoFin).
+// the level camera, made orthographic, in scenes 24 (PromoCam) and 25 (PromoFin).
 using System.Collections.Generic;
 using UnityEngine;
 
 public static class StoryParts
 {
-	public const int EditorToolsLevel = 16, PromoCamLevel = 17, PromoFinLevel = 19;
+	public const int EditorToolsLevel = 16, PromoCamLevel = 24, PromoFinLevel = 25;
 
 	// The chambers NLocExtention writes lines for, with the indexes of the Prophet's lines.
 	static readonly Dictionary<int, int[]> prophetLines = new Dictionary<int, int[]> {
@@ -95,7 +95,9 @@ public static class StoryParts
 
 	static void PromoCamShot()
 	{
-		GameObject.Find("Main Camera").AddComponent<PromoCam>();
+		GameObject cam = GameObject.Find("Main Camera");
+		cam.GetComponent<Camera>().orthographic = true;
+		cam.AddComponent<PromoCam>();
 		Trigger("PromoTrigger", 0, 3, false);
 	}
 
@@ -103,7 +105,9 @@ public static class StoryParts
 	// disc the ship starts with is delivered; then the door opens.
 	static void PromoFinShot()
 	{
-		PromoFin fin = GameObject.Find("Main Camera").AddComponent<PromoFin>();
+		GameObject cam = GameObject.Find("Main Camera");
+		cam.GetComponent<Camera>().orthographic = true;
+		PromoFin fin = cam.AddComponent<PromoFin>();
 		Trigger("PromoTrigger", 0, 3, true);
 		fin.lasers = new GameObject[5];
 		for (int i = 0; i < 5; i++)

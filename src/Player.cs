@@ -64,6 +64,7 @@ public class Player : MonoBehaviour {
 
 		// Statics outlive the scene, so every level starts from a clean ship.
 		shipCrashedTimes = 0;
+		rotateSpeed = 3f;
 		playerCrashed = false;
 		isPlayerDead = false;
 		newDiscGET = false;
@@ -365,7 +366,6 @@ public class Player : MonoBehaviour {
 		state = STATE.CRASH;
 		shipCrashedTimes++;
 		playerCrashed = true;
-		isPlayerDead = true;
 		canFly = false;
 		landed = false;
 		engineSoundPlay = false;
@@ -397,6 +397,10 @@ public class Player : MonoBehaviour {
 	}
 
 	IEnumerator Respawn(){
+		// Dead from the next frame on: CameraFocus first sees the crash and leaves scouting, which
+		// it does only while the ship is not dead.
+		yield return null;
+		isPlayerDead = true;
 		yield return new WaitForSeconds(respawnTime);
 		transform.position = startPos;
 		transform.rotation = startRot;

@@ -20,6 +20,8 @@ public class PromoFin : MonoBehaviour {
 	void Start ()
 	{
 		doorScript = door.GetComponent<OnKeyDoorTrigger>();
+		// The static outlives the scene: each shot opens its door anew.
+		timeToOpen = false;
 		cameraScrolling = this.GetComponent<CameraScrolling>();
 		Player.rotateSpeed = -4;
 		// Set in advance so the level counts as already holding one container.

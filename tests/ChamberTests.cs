@@ -114,8 +114,7 @@ public class ChamberTests : ChamberTest
 		Do("leave Door");
 		Do("wait 3");
 		Assert.True(wing.localPosition.y < 1.6f);
-		Load(3);
-		Obj("Door").GetComponent<OnDoorTrigger>().openThisDoor = true;
+		Load(ChamberScene.PatrolDoorLevel);   // its door is the patrol's
 		Do("wait 3");
 		Assert.True(Obj("Door/Door_A").transform.localPosition.y > 3.2f);
 	}
@@ -271,6 +270,13 @@ public class ChamberTests : ChamberTest
 		Assert.True(Obj(Gui + "sbtn_engine").activeSelf && !Obj(Gui + "sbtn_stab").activeSelf);
 		Assert.Equal(5f, cam.orthographicSize);
 		Assert.Equal(0f, cam.transform.position.x, 2);
+
+		Do("click " + Gui + "btn_scouter");
+		Do("touch Wall");   // a crash while scouting ends it
+		Do("wait 2.5");
+		Assert.False(CameraFocus.isScouting);
+		Assert.True(Obj(Gui + "sbtn_engine").activeSelf && !Obj(Gui + "scouter_lbl").activeSelf);
+		Assert.Equal(Player.STATE.PLAY, Player.state);
 	}
 
 	[Fact]
@@ -372,19 +378,20 @@ public class ChamberTests : ChamberTest
 	}
 
 	[Theory]
-	[InlineData(1280, 1024, 75f, 1530, 0f)]
-	[InlineData(1024, 768, 70f, 1280, 0f)]
-	[InlineData(1280, 768, 60f, 720, 0.6f)]
-	[InlineData(1280, 750, 60f, 720, 0.7f)]
-	[InlineData(1280, 720, 60f, 720, 1f)]
-	[InlineData(1600, 1000, 60f, 720, 0f)]
-	public void J35_ScreenShapesSetViewUiHeightAndButtonShift(int w, int h, float fov, int uiHeight, float shift)
+	[InlineData(1280, 1024, 75f, 0.88f, 1530, 0f)]
+	[InlineData(1024, 768, 70f, 0.82f, 1280, 0f)]
+	[InlineData(1280, 768, 60f, 1f, 720, 0.6f)]
+	[InlineData(1280, 750, 60f, 1f, 720, 0.7f)]
+	[InlineData(1280, 720, 60f, 1f, 720, 1f)]
+	[InlineData(1600, 1000, 60f, 1f, 720, 0f)]
+	public void J35_ScreenShapesSetViewUiHeightAndButtonShift(int w, int h, float fov, float guiSize, int uiHeight, float shift)
 	{
 		Do("screen " + w + " " + h);
 		try
 		{
 			Load(8);
 			Assert.Equal(fov, Obj("Main Camera").GetComponent<Camera>().fieldOfView);
+			Assert.Equal(guiSize, Obj("_GUI (3D)/Camera").GetComponent<Camera>().orthographicSize);
 			Assert.Equal(uiHeight, Obj("_GUI (3D)").GetComponent<UIRoot>().manualHeight);
 			Assert.Equal(-3.2f - shift, Obj(Gui + "btn_menu").transform.position.x, 3);
 			Assert.Equal(3.2f + shift, Obj(Gui + "shield_red").transform.position.x, 3);

@@ -202,7 +202,7 @@ public class StoryTests : GameTest
 		Assert.True(effect);
 		Assert.Equal(20, shown.Count);
 
-		Do("touch RIP");
+		// CP_5 has carried the ship into the RIP trigger.
 		Assert.False(outro.animationObjects[0].activeSelf);
 		Assert.NotNull(GameObject.Find("Explosion"));
 		Step(22, look);
@@ -237,6 +237,9 @@ public class StoryTests : GameTest
 		Assert.Equal(6.5f, cam.orthographicSize, 1);
 		Assert.True(cam.transform.position.x > from.x && cam.transform.position.y > from.y);
 		Assert.False(cam.GetComponent<CameraScrolling>().enabled);
+		Do("load 18");   // the shot's reversed turning stays in its own scene
+		Do("key LeftArrow 0.5");
+		Assert.Equal(90f, Obj("Player").transform.eulerAngles.z, 1);
 
 		Do("load " + StoryParts.PromoFinLevel);
 		cam = Obj("Main Camera").GetComponent<Camera>();
