@@ -149,8 +149,7 @@ public static class Runner
 	{
 		if (go == null) { Host.Print(path + ": not found"); return; }
 		Vector3 p = go.transform.position;
-		Host.Print(go.transform.Path + ": " + (go.activeInHierarchy ? "active" : "inactive") + ", tag " + go.tag + ", layer " + go.layer + ", at " + p + ", rotation " + go.transform.eulerAngles);
-		if (go.transform.localScale != Vector3.one) Host.Print("  scale: " + go.transform.localScale);
+		Host.Print(go.transform.Path + ": " + (go.activeInHierarchy ? "active" : "inactive") + ", tag " + go.tag + ", layer " + go.layer + ", at " + p + ", rotation " + go.transform.eulerAngles + ", scale " + go.transform.localScale);
 		UILabel label = go.GetComponent<UILabel>();
 		if (label != null) Host.Print("  text: " + label.text + "\n  label alpha " + N(label.alpha) + ", depth " + label.depth);
 		UISprite sprite = go.GetComponent<UISprite>();
