@@ -145,6 +145,14 @@ public static class Runner
 		}
 	}
 
+	// A button's widgets are its children: their alpha shows it dimmed.
+	static string WidgetAlpha(Transform t)
+	{
+		UISprite sprite = t.GetComponent<UISprite>();
+		UILabel label = t.GetComponent<UILabel>();
+		return sprite != null ? " (alpha " + N(sprite.alpha) + ")" : label != null ? " (alpha " + N(label.alpha) + ")" : "";
+	}
+
 	static void Show(GameObject go, string path)
 	{
 		if (go == null) { Host.Print(path + ": not found"); return; }
@@ -169,9 +177,7 @@ public static class Runner
 		if (go.GetComponent<Player>() != null) Host.Print("  ship state " + Player.state + ", shield " + Player.shield);
 		Host.Print("  components: " + string.Join(", ", go.GetComponents<Component>()
 			.Where(c => !(c is Transform) && (!(c is Behaviour) || ((Behaviour)c).enabled) && (!(c is Collider) || ((Collider)c).enabled)).Select(c => c.GetType().Name)));
-		// A button's widgets are its children: their alpha shows it dimmed.
-		string kids = string.Join(", ", go.transform.Cast<Transform>().Select(t => t.gameObject.name + (t.gameObject.activeSelf ? "" : " (off)")
-			+ (t.GetComponent<UISprite>() != null ? " (alpha " + N(t.GetComponent<UISprite>().alpha) + ")" : t.GetComponent<UILabel>() != null ? " (alpha " + N(t.GetComponent<UILabel>().alpha) + ")" : "")));
+		string kids = string.Join(", ", go.transform.Cast<Transform>().Select(t => t.gameObject.name + (t.gameObject.activeSelf ? "" : " (off)") + WidgetAlpha(t)));
 		if (kids.Length > 0) Host.Print("  children: " + kids);
 	}
 }

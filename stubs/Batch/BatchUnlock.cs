@@ -2,7 +2,7 @@
 // file Host.BatchCodesFile names (`CODE=feature,feature` lines); a known code raises
 // RedeemCodeSuccess with an offer of those features, any other RedeemCodeFailed. The server's
 // automatic offer for this player is Host.BatchOffer (`feature,feature`), raised as
-// RedeemAutomaticOffer when the plug-in starts; nothing is offered when it is unset.
+// RedeemAutomaticOffer when the plug-in first starts in a run; nothing is offered when it is unset.
 using System;
 using System.IO;
 using System.Linq;
@@ -32,9 +32,12 @@ namespace Batch
 			if (RedeemCodeSuccess != null) RedeemCodeSuccess(code, offer);
 		}
 
+		static bool offered;
+
 		internal void OfferAutomatically()
 		{
-			if (string.IsNullOrEmpty(Host.BatchOffer)) return;
+			if (string.IsNullOrEmpty(Host.BatchOffer) || offered) return;
+			offered = true;
 			Offer offer = OfferOf(Host.BatchOffer);
 			Host.Print("Batch: automatic offer: " + string.Join(", ", offer.Features.Select(f => f.Reference)));
 			if (RedeemAutomaticOffer != null) RedeemAutomaticOffer(offer);
