@@ -93,11 +93,19 @@ public static class StoryParts
 		fly.AddComponent<FlyCamera>().spd = 6;
 	}
 
-	static void PromoCamShot()
+	// A promo shot films through an orthographic level camera and has no scouting (no scout target
+	// beyond chamber 21), so no scouter button.
+	static GameObject PromoCamera()
 	{
+		Object.DestroyImmediate(GameObject.Find("_GUI (3D)/Camera/Anchor/Panel GUI/btn_scouter"));
 		GameObject cam = GameObject.Find("Main Camera");
 		cam.GetComponent<Camera>().orthographic = true;
-		cam.AddComponent<PromoCam>();
+		return cam;
+	}
+
+	static void PromoCamShot()
+	{
+		PromoCamera().AddComponent<PromoCam>();
 		Trigger("PromoTrigger", 0, 3, false);
 	}
 
@@ -105,9 +113,7 @@ public static class StoryParts
 	// disc the ship starts with is delivered; then the door opens.
 	static void PromoFinShot()
 	{
-		GameObject cam = GameObject.Find("Main Camera");
-		cam.GetComponent<Camera>().orthographic = true;
-		PromoFin fin = cam.AddComponent<PromoFin>();
+		PromoFin fin = PromoCamera().AddComponent<PromoFin>();
 		Trigger("PromoTrigger", 0, 3, true);
 		fin.lasers = new GameObject[5];
 		for (int i = 0; i < 5; i++)
