@@ -217,11 +217,10 @@ public static class ChamberScene
 
 		GameObject cam = Kit.At(Kit.Obj("Main Camera", null, "MainCamera"), 0, 0.75f, -10);
 		Camera camera = cam.AddComponent<Camera>();
-		camera.orthographic = false;
+		camera.orthographic = true;
 		camera.orthographicSize = 5f;
 		cam.AddComponent<CameraScrolling>();
 		cam.AddComponent<CameraFocus>();
-		cam.AddComponent<OverwriteCamFOV>();
 		return scout;
 	}
 

@@ -33,6 +33,7 @@ public static class MenuScene
 		GameObject cameraObj = Kit.Obj("Camera", menu);
 		Camera camera = cameraObj.AddComponent<Camera>();
 		cameraObj.AddComponent<UICamera>();
+		cameraObj.AddComponent<OverwriteCamFOV>();
 		GameObject anchor = Kit.Obj("Anchor", cameraObj);
 
 		GameObject switcherObj = Kit.Obj("MenuSwitcher", anchor, "MenuSwitcher");

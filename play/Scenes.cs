@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>The build's scene list: the menu, the 21 test chambers, the intro and the outro; then, outside
-/// the level chain, the two promo shots (chambers with an orthographic camera).</summary>
+/// the level chain, the two promo shots (chambers filmed through the level camera).</summary>
 public static class Scenes
 {
 	public static void RegisterAll()

@@ -1,7 +1,7 @@
 // The chambers' story parts, added at the end of the chamber builder: Black's dialogue (EilosEngine,
 // its balloon label and talking mark) in the story chambers, chamber 4's route triggers, a beacon
 // with RenderOptimizer in every chamber, the editor tools in chamber 16, and the promo shots on
-// the level camera, made orthographic, in scenes 24 (PromoCam) and 25 (PromoFin).
+// the level camera in scenes 24 (PromoCam) and 25 (PromoFin).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -93,14 +93,12 @@ public static class StoryParts
 		fly.AddComponent<FlyCamera>().spd = 6;
 	}
 
-	// A promo shot films through an orthographic level camera and has no scouting (no scout target
-	// beyond chamber 21), so no scouter button.
+	// A promo shot films through the level camera and has no scouting (no scout target beyond
+	// chamber 21), so no scouter button.
 	static GameObject PromoCamera()
 	{
 		Object.DestroyImmediate(GameObject.Find("_GUI (3D)/Camera/Anchor/Panel GUI/btn_scouter"));
-		GameObject cam = GameObject.Find("Main Camera");
-		cam.GetComponent<Camera>().orthographic = true;
-		return cam;
+		return GameObject.Find("Main Camera");
 	}
 
 	static void PromoCamShot()

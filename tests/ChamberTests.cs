@@ -255,6 +255,7 @@ public class ChamberTests : ChamberTest
 		Assert.True(Obj(Gui + "sbtn_stab_lefty").activeSelf && !Obj(Gui + "sbtn_stab").activeSelf);
 		Assert.True(Obj(Gui + "Joystick").transform.localPosition.x < 0);
 		Camera cam = Obj("Main Camera").GetComponent<Camera>();
+		Assert.True(cam.orthographic);
 		Do("click " + Gui + "btn_scouter");
 		Assert.Equal(Player.STATE.SCOUT, Player.state);
 		Assert.False(Obj(Gui + "sbtn_engine").activeSelf);
@@ -389,8 +390,9 @@ public class ChamberTests : ChamberTest
 		Do("screen " + w + " " + h);
 		try
 		{
+			Load(0);
+			Assert.Equal(fov, Obj("3D Menu/Camera").GetComponent<Camera>().fieldOfView);
 			Load(8);
-			Assert.Equal(fov, Obj("Main Camera").GetComponent<Camera>().fieldOfView);
 			Assert.Equal(guiSize, Obj("_GUI (3D)/Camera").GetComponent<Camera>().orthographicSize);
 			Assert.Equal(uiHeight, Obj("_GUI (3D)").GetComponent<UIRoot>().manualHeight);
 			Assert.Equal(-3.2f - shift, Obj(Gui + "btn_menu").transform.position.x, 3);
