@@ -302,7 +302,7 @@ public class Achievements : MonoBehaviour {
 
         //ACHIEVEMENT 29 -"After Gengor"-
         //Player has unlocked 10 achievements
-        if(!LevelLogic.unlockedAchieves[28] && (LevelLogic.unlockedAchieves.Where(c => c).Count() == 10)) {
+        if(!LevelLogic.unlockedAchieves[28] && (LevelLogic.unlockedAchieves.Where(c => c).Count() >= 10)) {
             // The count includes flags set earlier in this same pass.
             LevelLogic.unlockedAchieves[28] = true;
             achieveBuffer.Add(29);
@@ -640,9 +640,9 @@ public class Achievements : MonoBehaviour {
             if(!recheckPointsInEachLevel) {
                 for(int i = 0; i < 21; i++) {
                     levelPoints[i] = PlayerPrefs.GetFloat("total_points_in_lvl_" + (i + 1));
-                    // A level with exactly 160000 points counts toward both gold and platinum,
-                    // while 100000 counts toward neither.
-                    if(levelPoints[i] > 100000f) {
+                    // Gold from 100000 points and platinum from 160000, as in the all-levels
+                    // checks below.
+                    if(levelPoints[i] >= 100000f) {
                         totalGoldMedals++;
                     }
                     if(levelPoints[i] >= 160000f) {

@@ -10,19 +10,19 @@ public class AirPropeller : MonoBehaviour {
         if(Player.enterAirTrigger) {
             airPropeller = Player.collidedGameObject.transform.parent;
             if(airPropeller != null) {
-                // Direction follows the parent's z rotation: 0 pushes right, 270 down, other
-                // angles from 180 up push left, and 90 pushes up. The checks use exact float
-                // equality.
-                if(airPropeller.transform.eulerAngles.z == 0) {
+                // Direction follows the parent's z rotation, rounded to whole degrees: 0 pushes
+                // right, 270 down, other angles from 180 up push left, and 90 pushes up.
+                float z = Mathf.Round(airPropeller.transform.eulerAngles.z) % 360;
+                if(z == 0) {
                     Player.playerRigidbody.AddForce(Vector3.right * airSpeed);
                     Player.enterAirTrigger = false;
-                } else if(airPropeller.transform.eulerAngles.z == 270) {
+                } else if(z == 270) {
                     Player.playerRigidbody.AddForce(-Vector3.up * airSpeed);
                     Player.enterAirTrigger = false;
-                } else if(airPropeller.transform.eulerAngles.z >= 180.0f) {
+                } else if(z >= 180.0f) {
                     Player.playerRigidbody.AddForce(-Vector3.right * airSpeed);
                     Player.enterAirTrigger = false;
-                } else if(airPropeller.transform.eulerAngles.z == 90.00001f || airPropeller.transform.eulerAngles.z == 90) {
+                } else if(z == 90) {
                     Player.playerRigidbody.AddForce(Vector3.up * airSpeed);
                     Player.enterAirTrigger = false;
                 }

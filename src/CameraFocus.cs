@@ -26,6 +26,9 @@ public class CameraFocus : MonoBehaviour
 		
 		isScouting = false;
 		
+		// Leaving scouting before any scouting restores the size the camera starts with.
+		cameraTempDistance = GetComponent<Camera>().orthographicSize;
+		
 		cameraScrolling = transform.GetComponent<CameraScrolling>();
 		cameraScrolling.SetTarget (targets[0], false);
 		for (int i = 0; i < targets.Count; i++)

@@ -13,6 +13,7 @@ public class HintEngine : MonoBehaviour {
 	Transform panelInfo;
 	
 	bool letsShowHint;
+	bool hintHeld;
 	float infoAlpha;
 	string hintToShow;
 	
@@ -37,7 +38,7 @@ public class HintEngine : MonoBehaviour {
 		// Alpha is pushed to the panel every frame, including after the fade has ended.
 		panelObj.alpha = infoAlpha;
 		
-		if (letsShowHint){
+		if (letsShowHint && !hintHeld){
 			
 			ShowHint(hintToShow);
 			
@@ -73,16 +74,15 @@ public class HintEngine : MonoBehaviour {
 			return;
 		}
 		
-		// Starts once alpha passes 1, but ShowHint is still called every later frame until the
-		// hint is hidden, starting another two-second wait each time.
+		// Starts once alpha passes 1; from then on WFS holds the hint and fades it out.
+		hintHeld = true;
 		StartCoroutine("WFS");
 		
 	}
 	
 	void HideHint(){
 		
-		// One step per call; after the fade, only the single WFS call reaches this, so a hidden
-		// state depends on later coroutines.
+		// One step per call; WFS calls it every frame until the hint is hidden.
 		while (infoAlpha >= 0f){
 			
 			infoAlpha -= 0.05f * Time.deltaTime * 25f;
@@ -97,7 +97,11 @@ public class HintEngine : MonoBehaviour {
 	IEnumerator WFS(){
 		
 		yield return new WaitForSeconds(2f);
-		HideHint();
+		while (letsShowHint){
+			HideHint();
+			yield return null;
+		}
+		hintHeld = false;
 		
 	}
 }

@@ -522,9 +522,10 @@ public class IntroAnimation : MonoBehaviour {
 
     IEnumerator NextCheckPoint()
     {
-        // The first call moves the flags from part 1 to part 2 before starting RoomSpeech and
-        // CP_3. This call then falls through into the part 2 block, which clears part 2 and later
-        // sets part 3. The part 3 block is reached only on a later call.
+        // The first call moves the flags from part 1 to part 2 before starting RoomSpeech, which
+        // shows its part 2 steps at once and 2 s later, and CP_3. This call then falls through
+        // into the part 2 block, which clears part 2 and later sets part 3, and so goes on into
+        // the part 3 block: LookDown, the only caller, plays once.
         if (speechRoomPart1)
         {
             speechRoomPart1 = false;

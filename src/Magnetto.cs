@@ -10,32 +10,34 @@ public class Magnetto : MonoBehaviour {
 		
 		if (Player.enterMagnetTrigger){
 			
-			// The magnet's parent rotation picks the push direction; only exact angles 0, 90 and
-			// 270 match, and any other angle of at least 180 pushes up.
+			// The magnet's parent rotation, rounded to whole degrees, picks the push direction: 0,
+			// 90 and 270 match, and any other angle of at least 180 pushes up.
 			magnetto = Player.collidedGameObject.transform.parent;
 			
 			if (magnetto != null){
 				
-				if (magnetto.transform.eulerAngles.z == 0){
+				float z = Mathf.Round(magnetto.transform.eulerAngles.z) % 360;
+				
+				if (z == 0){
 					
 					Player.playerRigidbody.AddForce(-Vector3.up * magnetSpeed); 
 					// Each trigger entry applies one push, then the flag is cleared.
 					Player.enterMagnetTrigger = false;
 					
 				}
-				else if (magnetto.transform.eulerAngles.z == 270){
+				else if (z == 270){
 					
 					Player.playerRigidbody.AddForce(-Vector3.right * magnetSpeed); 
 					Player.enterMagnetTrigger = false;
 					
 				}
-				else if (magnetto.transform.eulerAngles.z >= 180){
+				else if (z >= 180){
 					
 					Player.playerRigidbody.AddForce(Vector3.up * magnetSpeed); 
 					Player.enterMagnetTrigger = false;
 					
 				} 
-				else if (magnetto.transform.eulerAngles.z == 90.00001f || magnetto.transform.eulerAngles.z == 90){
+				else if (z == 90){
 					
 					Player.playerRigidbody.AddForce(Vector3.right * magnetSpeed); 
 					Player.enterMagnetTrigger = false;

@@ -36,6 +36,11 @@ public class NTips : MonoBehaviour
 		}
 	}
 	
+	private void OnDestroy()
+	{
+		if(langMan != null) langMan.OnChangeLanguage -= OnChangeLanguage;
+	}
+	
 	private void OnChangeLanguage(LanguageManager langMan)
 	{
 		tips_label.text = GetTip();

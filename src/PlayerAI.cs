@@ -122,9 +122,12 @@ public class PlayerAI : MonoBehaviour {
 		}
 
 		// Acts only when the speaking flag changes, so a running pick-up or drop sequence is
-		// replaced just at speech start or end.
+		// stopped and replaced just at speech start or end.
 		if(tempSpeech != TypewriterEffect.isProphetSpeaking) {
 			tempSpeech = !tempSpeech;
+			StopAllCoroutines();
+			paintNext = false;
+			iEnumerated = false;
 			if(TypewriterEffect.isProphetSpeaking) {
 				obj = OBJ.ACTOR_START;
 			} else {

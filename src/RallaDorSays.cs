@@ -208,7 +208,8 @@ public class RallaDorSays : MonoBehaviour {
 		WWW www = new WWW(idUrl);
 		yield return www;
 		if(www.error == null) {
-			NEWS_ID = int.Parse(www.text);
+			// Text that is no number reads as news 0, no news.
+			int.TryParse(www.text, out NEWS_ID);
 		}
 		NewsNotificator();
 		if(Preload.DEBUG) Debug.Log("News ID: " + NEWS_ID);

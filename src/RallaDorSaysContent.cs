@@ -63,6 +63,12 @@ public class RallaDorSaysContent : MonoBehaviour
 		}
 	}
 	
+	// A fetch stopped by the disable must not block the next one; OnEnable fetches again.
+	private void OnDisable()
+	{
+		isProcessing = false;
+	}
+	
 	private IEnumerator ContentGET()
 	{
 		// Guard stops two requests running at the same time.
@@ -79,13 +85,14 @@ public class RallaDorSaysContent : MonoBehaviour
 			{
 				RallaDorSays.ONLINE_CONTENT = www.text.After("content=");
 			}
-			// Each value runs from its key to the next newline, so the file must have a newline
-			// after btnLink and showBtn.
-			RallaDorSays.CONTENT_LINK = www.text.After("btnLink=").Substring(0, www.text.After("btnLink=").IndexOf("\n"));
-			RallaDorSays.CONTENT_BUTTON = bool.Parse(www.text.After("showBtn=").Substring(0, www.text.After("showBtn=").IndexOf("\n")));
+			// Each value runs from its key to the end of its line; a missing key reads empty, and a
+			// showBtn that is not true or false hides the button.
+			RallaDorSays.CONTENT_LINK = www.text.After("btnLink=").Split('\n')[0];
+			bool.TryParse(www.text.After("showBtn=").Split('\n')[0], out RallaDorSays.CONTENT_BUTTON);
 			CURRENT_NEWS = RallaDorSays.NEWS_ID;
 			GOT_NEWS = true;
 		}
+		www.Dispose();
 		// Content is picked even on error, falling back to whatever is already stored.
 		transform.parent.SendMessage("PickContent");
 		isProcessing = false;

@@ -144,10 +144,12 @@ public class ChamberTests : ChamberTest
 	[InlineData("AirPropeller", 90f, 0f, 1f)]
 	[InlineData("AirPropeller", 180f, -1f, 0f)]
 	[InlineData("AirPropeller", 270f, 0f, -1f)]
+	[InlineData("AirPropeller", 359.99f, 1f, 0f)]   // a hair under a whole angle reads as it
 	[InlineData("Magnetto", 0f, 0f, -1f)]
 	[InlineData("Magnetto", 90f, 1f, 0f)]
 	[InlineData("Magnetto", 200f, 0f, 1f)]
 	[InlineData("Magnetto", 270f, -1f, 0f)]
+	[InlineData("Magnetto", 359.99f, 0f, -1f)]
 	public void PushDirectionFollowsThePushersRotation(string pusher, float angle, float x, float y)
 	{
 		Load(4);
@@ -249,6 +251,7 @@ public class ChamberTests : ChamberTest
 		Load(4);
 		Do("click " + Gui + "btn_scouter");   // below level 5: nothing
 		Assert.Equal(Player.STATE.PLAY, Player.state);
+		Assert.Equal(5f, Obj("Main Camera").GetComponent<Camera>().orthographicSize);
 
 		PlayerPrefsBase.SetBool("lefty", true);   // stabiliser and stick change sides
 		Load(5);
@@ -333,7 +336,9 @@ public class ChamberTests : ChamberTest
 		Assert.InRange(panel.alpha, 0.2f, 0.8f);
 		Do("wait 1.5");
 		Assert.True(panel.alpha >= 1f);
-		Do("wait 4");
+		Do("wait 1.2");   // held two seconds
+		Assert.True(panel.alpha >= 1f);
+		Do("wait 1.1");   // then faded out in under a second
 		Assert.True(panel.alpha <= 0f);
 
 		Preload.STORYMODE = true;   // story chambers up to 5 show no level hint

@@ -133,6 +133,17 @@ public class LevelEndTests : ChamberTest
 		Assert.Equal(unlocked, PlayerPrefsBase.GetBool(achievement));
 	}
 
+	[Fact]
+	public void TenAchievementsCountWhenTwoUnlockInOneFrame()
+	{
+		for (int i = 4; i <= 12; i++) LevelLogic.unlockedAchieves[i] = true;   // nine unlocked
+		Load(2);
+		FetchDisc();
+		FetchDisc();   // the level ends fast: "Perfectionist" and "Crash'n'dash!" at once, eleven
+		Do("wait 1");
+		Assert.True(PlayerPrefsBase.GetBool("achievement_29"));
+	}
+
 	[Theory]
 	[InlineData(8, 9.99f, "achievement_21", true)]    // the tenth disc
 	[InlineData(7, 9.99f, "achievement_21", false)]

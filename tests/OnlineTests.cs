@@ -86,6 +86,8 @@ public class OnlineTests : GameTest
 	{
 		Assert.StartsWith("Getting news. Please wait", NewsText("8", "1.0"));   // no news file yet
 		Assert.Equal("Late news\n", NewsText("9", "1.0", "btnLink=x\nshowBtn=true\ncontent=Late news\n"));
+		Assert.Equal("Late news\n", NewsText("9", "1.0", "content=Late news\n"));   // no link or button keys
+		Assert.False(Shown(M + "MainMenu/News/Content/btn_link"));
 
 		// Id 2: the link and button come from the file, the text is the premade one.
 		Assert.StartsWith("Today we will be giving away", NewsText("2", "1.0", "btnLink=http://x.example\nshowBtn=false\ncontent=unused\n"));

@@ -185,6 +185,7 @@ namespace UnityEngine
 			object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
 			return Host.StartRoutine(this, (IEnumerator)m.Invoke(this, args), method);
 		}
+		public void StopAllCoroutines() { foreach (Coroutine co in coroutines) co.done = true; }
 		public void Invoke(string method, float time) { invokes.Add(new KeyValuePair<string, float>(method, Time.time + time)); }
 		public static void print(object message) { Debug.Log(message); }
 	}

@@ -204,5 +204,8 @@ namespace UnityEngine
 				error = e.Message;
 			}
 		}
+
+		// The answer is read whole in the constructor, so there is nothing left to release.
+		public void Dispose() { }
 	}
 }
