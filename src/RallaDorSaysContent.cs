@@ -87,8 +87,8 @@ public class RallaDorSaysContent : MonoBehaviour
 			}
 			// Each value runs from its key to the end of its line; a missing key reads empty, and a
 			// showBtn that is not true or false hides the button.
-			RallaDorSays.CONTENT_LINK = www.text.After("btnLink=").Split('\n')[0];
-			bool.TryParse(www.text.After("showBtn=").Split('\n')[0], out RallaDorSays.CONTENT_BUTTON);
+			RallaDorSays.CONTENT_LINK = ServerConfig.ConfigValue(www.text, "btnLink=");
+			bool.TryParse(ServerConfig.ConfigValue(www.text, "showBtn="), out RallaDorSays.CONTENT_BUTTON);
 			CURRENT_NEWS = RallaDorSays.NEWS_ID;
 			GOT_NEWS = true;
 		}

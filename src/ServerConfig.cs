@@ -53,7 +53,7 @@ public class ServerConfig : MonoBehaviour
 	}
 
 	//A key's value runs to the end of its line
-	string ConfigValue (string _text, string _key) 
+	public static string ConfigValue (string _text, string _key) 
 	{
 		string value = _text.After(_key);
 		int end = value.IndexOf("\n");
