@@ -35,7 +35,7 @@ public abstract class ChamberTest : GameTest
 public class ChamberTests : ChamberTest
 {
 	[Fact]
-	public void J19_LevelStartResetsCountersAppliesDifficultyAndCountsANewLevelOnce()
+	public void LevelStartResetsCountersAppliesDifficultyAndCountsANewLevelOnce()
 	{
 		Host.Online = true;
 		Do("load 0");
@@ -53,7 +53,7 @@ public class ChamberTests : ChamberTest
 	}
 
 	[Fact]
-	public void J19_GoldenKeyAndShieldTurnPickupsIntoCoins()
+	public void GoldenKeyAndShieldTurnPickupsIntoCoins()
 	{
 		InGameShop.GOLDEN_KEY = true;
 		InGameShop.GOLDEN_SHIELD = true;
@@ -68,7 +68,7 @@ public class ChamberTests : ChamberTest
 	}
 
 	[Fact]
-	public void J20_KeyDoorBlinksItsMissingKeysOnceAlarmedThenOpensWithThem()
+	public void KeyDoorBlinksItsMissingKeysOnceAlarmedThenOpensWithThem()
 	{
 		Load(3, Easy, 1);
 		Do("touch KeyDoor");
@@ -91,7 +91,7 @@ public class ChamberTests : ChamberTest
 	}
 
 	[Fact]
-	public void J20_GoldenKeyOpensKeyDoorAndLightsAll()
+	public void GoldenKeyOpensKeyDoorAndLightsAll()
 	{
 		InGameShop.GOLDEN_KEY = true;
 		Load(3, Easy, 1);
@@ -103,7 +103,7 @@ public class ChamberTests : ChamberTest
 	}
 
 	[Fact]
-	public void J21_DoorOpensWhileTouchedClosesAfterAndOpensForThePatrol()
+	public void DoorOpensWhileTouchedClosesAfterAndOpensForThePatrol()
 	{
 		Load(3);
 		Transform wing = Obj("Door/Door_A").transform;
@@ -120,7 +120,7 @@ public class ChamberTests : ChamberTest
 	}
 
 	[Fact]
-	public void J23_PushersMoveAndTurnTheShipWhileItIsInside()
+	public void PushersMoveAndTurnTheShipWhileItIsInside()
 	{
 		Load(3, Normal);
 		Do("touch AirPropeller/AirTrigger");   // turned 90: pushes up
@@ -161,7 +161,7 @@ public class ChamberTests : ChamberTest
 	}
 
 	[Fact]
-	public void J24_CannonPressStrokesInBothModesAndStopsWithTime()
+	public void CannonPressStrokesInBothModesAndStopsWithTime()
 	{
 		Load(3);
 		Transform a = Obj("CannonPress/PressorA").transform, b = Obj("CannonPress/PressorB").transform;
@@ -194,7 +194,7 @@ public class ChamberTests : ChamberTest
 	[InlineData("BlueLaser", "BlueShield", false)]
 	[InlineData("BlueLaser", "RedShield", true)]
 	[InlineData("BlueLaser", "golden", false)]
-	public void J25_LaserCrashesTheShipUnlessItsShieldMatches(string laser, string shield, bool crashes)
+	public void LaserCrashesTheShipUnlessItsShieldMatches(string laser, string shield, bool crashes)
 	{
 		InGameShop.GOLDEN_SHIELD = shield == "golden";
 		Load(7);
@@ -204,7 +204,7 @@ public class ChamberTests : ChamberTest
 	}
 
 	[Fact]
-	public void J25_ShieldIconTurnsAnOwnedShieldBackOnAfterACrash()
+	public void ShieldIconTurnsAnOwnedShieldBackOnAfterACrash()
 	{
 		Load(7);
 		Do("click " + Gui + "shield_red");   // not owned yet: hidden, nothing to click
@@ -217,7 +217,7 @@ public class ChamberTests : ChamberTest
 	}
 
 	[Fact]
-	public void J26_CrashCountsPutsDiscsBackSwitchesKeyLightsOffAndRespawns()
+	public void CrashCountsPutsDiscsBackSwitchesKeyLightsOffAndRespawns()
 	{
 		NEveryPlay.START_RECORDING = true;
 		Load(3);
@@ -246,7 +246,7 @@ public class ChamberTests : ChamberTest
 	}
 
 	[Fact]
-	public void J27_ScoutingFromLevelFiveMovesTheCameraByDragAndReturns()
+	public void ScoutingFromLevelFiveMovesTheCameraByDragAndReturns()
 	{
 		Load(4);
 		Do("click " + Gui + "btn_scouter");   // below level 5: nothing
@@ -284,7 +284,7 @@ public class ChamberTests : ChamberTest
 	}
 
 	[Fact]
-	public void J28_StickAndKeysFlyTheShip()
+	public void StickAndKeysFlyTheShip()
 	{
 		Load(3);
 		Do("stick 1 0 0.5");   // right: ship turns right and pushes right
@@ -305,7 +305,7 @@ public class ChamberTests : ChamberTest
 	}
 
 	[Fact]
-	public void J30_EscapeInFlightPausesWithTheMenuOnTopAndResumes()
+	public void EscapeInFlightPausesWithTheMenuOnTopAndResumes()
 	{
 		Load(3);
 		Do("key Escape");   // still on the start platform: not in flight
@@ -328,7 +328,7 @@ public class ChamberTests : ChamberTest
 	}
 
 	[Fact]
-	public void J31_HintFadesInHoldsAndFadesOut()
+	public void HintFadesInHoldsAndFadesOut()
 	{
 		Load(6);
 		UIPanelAlpha panel = Obj(Gui + "Panel INFO").GetComponent<UIPanelAlpha>();
@@ -347,7 +347,7 @@ public class ChamberTests : ChamberTest
 	}
 
 	[Fact]
-	public void J33_IndicatorPaintsOnPickupAndDropAndGreenWhileTheProphetSpeaks()
+	public void IndicatorPaintsOnPickupAndDropAndGreenWhileTheProphetSpeaks()
 	{
 		Load(3);
 		Renderer top = Obj("Player/Res/top_res").GetComponent<Renderer>(), bot = Obj("Player/Res/bot_res").GetComponent<Renderer>();
@@ -367,7 +367,7 @@ public class ChamberTests : ChamberTest
 	}
 
 	[Fact]
-	public void J34_ProjectorsTurnToTheNearShipBlinkAndRotate()
+	public void ProjectorsTurnToTheNearShipBlinkAndRotate()
 	{
 		Load(3);
 		Quaternion thruster = Obj("Thruster").transform.rotation;
@@ -390,7 +390,7 @@ public class ChamberTests : ChamberTest
 	[InlineData(1280, 750, 60f, 1f, 720, 0.7f)]
 	[InlineData(1280, 720, 60f, 1f, 720, 1f)]
 	[InlineData(1600, 1000, 60f, 1f, 720, 0f)]
-	public void J35_ScreenShapesSetViewUiHeightAndButtonShift(int w, int h, float fov, float guiSize, int uiHeight, float shift)
+	public void ScreenShapesSetViewUiHeightAndButtonShift(int w, int h, float fov, float guiSize, int uiHeight, float shift)
 	{
 		Do("screen " + w + " " + h);
 		try

@@ -8,7 +8,7 @@ public class LevelEndTests : ChamberTest
 	static UILabel Label(string path) { return Obj(path).GetComponent<UILabel>(); }
 
 	[Fact]
-	public void J22_DeliveringEveryDiscEndsTheLevelWithPointsAndUnlocksTheNext()
+	public void DeliveringEveryDiscEndsTheLevelWithPointsAndUnlocksTheNext()
 	{
 		Load(3);
 		Do("touch StartPlatform");   // an empty hold delivers nothing
@@ -30,7 +30,7 @@ public class LevelEndTests : ChamberTest
 	}
 
 	[Fact]
-	public void J22_RestartReloadsTheLevelAndCountsTheRestart()
+	public void RestartReloadsTheLevelAndCountsTheRestart()
 	{
 		Host.Online = true;
 		Do("load 0");
@@ -102,7 +102,7 @@ public class LevelEndTests : ChamberTest
 	}
 
 	[Fact]
-	public void J29_FirstCrashPopsUpItsLocalizedNameSavesAndReportsWhenSignedIn()
+	public void FirstCrashPopsUpItsLocalizedNameSavesAndReportsWhenSignedIn()
 	{
 		Host.SignedInUser = "Ann";
 		Social.localUser.Authenticate(null);
@@ -178,7 +178,7 @@ public class LevelEndTests : ChamberTest
 	}
 
 	[Fact]
-	public void J32_SoundsPlayOnceAtTheVolumeZeroDropsThemAndPauseMutes()
+	public void SoundsPlayOnceAtTheVolumeZeroDropsThemAndPauseMutes()
 	{
 		PlayerPrefs.SetFloat("music_volume", 0.3f);
 		Load(3, Easy, 0.5f);

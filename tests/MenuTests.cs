@@ -15,7 +15,7 @@ public class MenuTests : GameTest
 	static int Mask { get { return Obj("3D Menu/Camera").GetComponent<Camera>().cullingMask; } }
 
 	[Fact]
-	public void J1_FirstStartWritesDefaultsAndASecondStartKeepsChangedOnes()
+	public void FirstStartWritesDefaultsAndASecondStartKeepsChangedOnes()
 	{
 		Menu();
 		Assert.Equal("[FFFF00]EASY", PlayerPrefs.GetString("difficulty_level"));
@@ -31,7 +31,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J2_TypedNameIsSavedAndShownAndStartReadsFrameRateAndStoryMode()
+	public void TypedNameIsSavedAndShownAndStartReadsFrameRateAndStoryMode()
 	{
 		Menu();
 		Assert.Equal("ENTER YOUR NAME", Text(M + "MainMenu/NameInput/Label"));
@@ -47,7 +47,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J2_SignedInNameReplacesOnlyThePromptOrAnEmptyName()
+	public void SignedInNameReplacesOnlyThePromptOrAnEmptyName()
 	{
 		Host.Online = true;
 		Host.SignedInUser = "GPlayer";
@@ -63,7 +63,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J3_EachScreenSetsCameraAndClickMaskTogether()
+	public void EachScreenSetsCameraAndClickMaskTogether()
 	{
 		Menu();
 		Assert.Contains("not taken", Do("click " + M + "Options/btn_hard"));
@@ -83,7 +83,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J3_PlayResumesAPausedLevelAndRemovesTheMenu()
+	public void PlayResumesAPausedLevelAndRemovesTheMenu()
 	{
 		Menu();
 		Do("load 1");
@@ -101,7 +101,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J3_CreditsToggleAndCloseTheLanguageWindow()
+	public void CreditsToggleAndCloseTheLanguageWindow()
 	{
 		Menu();
 		Do("click " + M + "MainMenu/Buttons/btn_language");
@@ -117,7 +117,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J3_LeaderboardsCrownAndGiftizFollowTheSignIn()
+	public void LeaderboardsCrownAndGiftizFollowTheSignIn()
 	{
 		Menu();
 		Do("click " + M + "MainMenu/Buttons/btn_leaderboards");   // offline: nothing
@@ -134,7 +134,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J4_DifficultyIsStoredDimsTheOthersAndIsShownAtTheNextStart()
+	public void DifficultyIsStoredDimsTheOthersAndIsShownAtTheNextStart()
 	{
 		Menu();
 		Do("click " + M + "MainMenu/Buttons/btn_options");
@@ -151,7 +151,7 @@ public class MenuTests : GameTest
 	[InlineData("btn_easy", LevelLogic.DIFFICULTY.EASY, -0.12f, 1f, false, 0.005f, 0.04f, 0.04f)]
 	[InlineData("btn_normal", LevelLogic.DIFFICULTY.NORMAL, -0.12f, 0.5f, true, 0.005f, 0.08f, 0.06f)]
 	[InlineData("btn_hard", LevelLogic.DIFFICULTY.HARD, -0.06f, 0.25f, true, 0.0125f, 0.1f, 0.08f)]
-	public void J4_ALevelAppliesTheChosenDifficulty(string button, LevelLogic.DIFFICULTY level, float speed, float drag, bool gravity, float mass, float air, float magnet)
+	public void ALevelAppliesTheChosenDifficulty(string button, LevelLogic.DIFFICULTY level, float speed, float drag, bool gravity, float mass, float air, float magnet)
 	{
 		Menu();
 		Do("click " + M + "MainMenu/Buttons/btn_options");
@@ -167,7 +167,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J5_CheckBoxesStoreTheirPrefsAndPowerSaveSetsTheFrameRate()
+	public void CheckBoxesStoreTheirPrefsAndPowerSaveSetsTheFrameRate()
 	{
 		Menu();
 		Do("click " + M + "MainMenu/Buttons/btn_options");
@@ -190,7 +190,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J6_LockedLevelsDoNotStartAndTheFirstStartGoesThroughTheIntro()
+	public void LockedLevelsDoNotStartAndTheFirstStartGoesThroughTheIntro()
 	{
 		Menu();
 		Do("click " + M + "MainMenu/Buttons/btn_play");
@@ -216,7 +216,7 @@ public class MenuTests : GameTest
 	[InlineData(5, "total_points_in_lvl_4", false)]
 	[InlineData(21, "levels_unlock", true)]
 	[InlineData(21, "all_in", true)]
-	public void J6_ALevelIsOpenAsLevelOneWithPointsOrWhenAllAreUnlocked(int level, string pref, bool open)
+	public void ALevelIsOpenAsLevelOneWithPointsOrWhenAllAreUnlocked(int level, string pref, bool open)
 	{
 		Menu();
 		if (pref.StartsWith("total")) PlayerPrefs.SetFloat(pref, 10f);
@@ -227,7 +227,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J7_AchievementsShowNamesProgressAndBadges()
+	public void AchievementsShowNamesProgressAndBadges()
 	{
 		Menu();
 		PlayerPrefs.SetString("achievement_1", "true");
@@ -249,7 +249,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J8_TipsShowALocalizedTipWithItsOwnNumberAndChange()
+	public void TipsShowALocalizedTipWithItsOwnNumberAndChange()
 	{
 		Menu();
 		var seen = new System.Collections.Generic.HashSet<string>();
@@ -265,7 +265,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J8_EveryTipFromOneTo29CanBePicked()
+	public void EveryTipFromOneTo29CanBePicked()
 	{
 		Menu();
 		NTips tips = Obj(M + "Levels/tips_label").GetComponent<NTips>();
@@ -275,7 +275,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J10_LanguageWindowSwitchesLabelsAndTheChoiceIsKept()
+	public void LanguageWindowSwitchesLabelsAndTheChoiceIsKept()
 	{
 		Menu();
 		Assert.Contains("nothing active", Do("click " + M + "MainMenu/LanguageWindow/lang_de"));   // window closed
@@ -300,7 +300,7 @@ public class MenuTests : GameTest
 	[Theory]
 	[InlineData(SystemLanguage.German, "de")]
 	[InlineData(SystemLanguage.Unknown, "en")]
-	public void J10_WithoutAChoiceTheSystemLanguageIsUsedIfTheGameHasIt(SystemLanguage system, string expected)
+	public void WithoutAChoiceTheSystemLanguageIsUsedIfTheGameHasIt(SystemLanguage system, string expected)
 	{
 		Application.systemLanguage = system;
 		Menu();
@@ -309,7 +309,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J11_MenuShipTurnsGoldenOnceUnlocked()
+	public void MenuShipTurnsGoldenOnceUnlocked()
 	{
 		Menu();
 		Assert.True(Shown("MenuShip/silver_ship"));
@@ -322,7 +322,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void J18_ShopUnlocksSetPrefsAndStateAndAllInGrantsAll()
+	public void ShopUnlocksSetPrefsAndStateAndAllInGrantsAll()
 	{
 		Menu();
 		InGameShop shop = Obj(M + "Shop").GetComponent<InGameShop>();

@@ -36,7 +36,7 @@ public class OnlineTests : GameTest
 	static readonly string News = new RallaDorSaysContent().contentUrl.After("https://files.example/");
 
 	[Fact]
-	public void J9_NewsFromTheFileHostWithItsDotLinkAndContactOfflinePremadeOnly()
+	public void NewsFromTheFileHostWithItsDotLinkAndContactOfflinePremadeOnly()
 	{
 		Host.Online = true;
 		Host_("cfg/id.gb", "6\n", News, "btnLink=http://news.example/a\nshowBtn=true\ncontent=Six chambers more\n");
@@ -82,7 +82,7 @@ public class OnlineTests : GameTest
 	}
 
 	[Fact]
-	public void J9_NewsIdsAboveThePremadeCountId2MaintenanceAndVersionTexts()
+	public void NewsIdsAboveThePremadeCountId2MaintenanceAndVersionTexts()
 	{
 		Assert.StartsWith("Getting news. Please wait", NewsText("8", "1.0"));   // no news file yet
 		Assert.Equal("Late news\n", NewsText("9", "1.0", "btnLink=x\nshowBtn=true\ncontent=Late news\n"));
@@ -116,7 +116,7 @@ public class OnlineTests : GameTest
 	}
 
 	[Fact]
-	public void J9_ServerConfigIsKeptAcrossScenesAndCountsMinutes()
+	public void ServerConfigIsKeptAcrossScenesAndCountsMinutes()
 	{
 		Menu();
 		Do("load 1");
@@ -131,7 +131,7 @@ public class OnlineTests : GameTest
 	}
 
 	[Fact]
-	public void J12_EveryplayWindowButtonRecordingAndStopsAtCrashAndLevelEnd()
+	public void EveryplayWindowButtonRecordingAndStopsAtCrashAndLevelEnd()
 	{
 		Menu();
 		Assert.False(Shown(M + "MainMenu/btn_everyplay"));
@@ -165,7 +165,7 @@ public class OnlineTests : GameTest
 	}
 
 	[Fact]
-	public void J12_ServerSettingShowsTheButtonOnlineWithoutRecording()
+	public void ServerSettingShowsTheButtonOnlineWithoutRecording()
 	{
 		Host.Online = true;
 		Host_("cfg/id.gb", "0", "cfg/config.gb", "version=1.0\nmaintenance=false\neveryplay_btn=true\n");
@@ -180,7 +180,7 @@ public class OnlineTests : GameTest
 	}
 
 	[Fact]
-	public void J13_BatchCodeUnlocksAndEachStateHasItsMessage()
+	public void BatchCodeUnlocksAndEachStateHasItsMessage()
 	{
 		Host.Online = true;
 		Host.BatchCodesFile = Path.Combine(dataDir, "codes.txt");
@@ -207,7 +207,7 @@ public class OnlineTests : GameTest
 	}
 
 	[Fact]
-	public void J13_BatchAutomaticOfferUnlocksItsFeaturesAndShowsTheNotification()
+	public void BatchAutomaticOfferUnlocksItsFeaturesAndShowsTheNotification()
 	{
 		Host.BatchOffer = "golden_ship";
 		Menu();
@@ -227,7 +227,7 @@ public class OnlineTests : GameTest
 	}
 
 	[Fact]
-	public void J14_GeneratedCodesAreListedAndRedeemedWithTheirUnlock()
+	public void GeneratedCodesAreListedAndRedeemedWithTheirUnlock()
 	{
 		Host.Online = true;
 		Environment.SetEnvironmentVariable("GAME_PROMO_GENERATE", "2 golden_ship");
@@ -250,7 +250,7 @@ public class OnlineTests : GameTest
 	}
 
 	[Fact]
-	public void J14_EveryReportStateOfThePromoManager()
+	public void EveryReportStateOfThePromoManager()
 	{
 		Host.Online = true;
 		Menu();
@@ -281,7 +281,7 @@ public class OnlineTests : GameTest
 	}
 
 	[Fact]
-	public void J15_ParserCutsTheCodesOutOfTheListIntoTheOutputFile()
+	public void ParserCutsTheCodesOutOfTheListIntoTheOutputFile()
 	{
 		// NPC_Parser reads and writes Windows paths; here they are file names in the working folder.
 		string cwd = Environment.CurrentDirectory;
@@ -303,7 +303,7 @@ public class OnlineTests : GameTest
 	}
 
 	[Fact]
-	public void J16_AdsInitialiseOnlineAndTheLevelEndTurnShowsOrReportsTheBackup()
+	public void AdsInitialiseOnlineAndTheLevelEndTurnShowsOrReportsTheBackup()
 	{
 		Advertisement.isSupported = true;
 		Menu();
@@ -339,7 +339,7 @@ public class OnlineTests : GameTest
 	}
 
 	[Fact]
-	public void J17_AnalyticsOnlyOnlineWithTheGameAndTheLevelStarted()
+	public void AnalyticsOnlyOnlineWithTheGameAndTheLevelStarted()
 	{
 		Host.Online = true;
 		Do("load 1");                                                // game not started: no menu yet

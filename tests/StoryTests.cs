@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Story dialogue, intro, outro, promo shots, editor tools and small parts (J36-J41)
+/// <summary>Story dialogue, intro, outro, promo shots, editor tools and small parts
 /// through the runner's scenes.</summary>
 public class StoryTests : GameTest
 {
@@ -44,7 +44,7 @@ public class StoryTests : GameTest
 	}
 
 	[Fact]
-	public void J36_StoryChamberTypesItsLinesAndTheRouteTriggerStoresTheDecision()
+	public void StoryChamberTypesItsLinesAndTheRouteTriggerStoresTheDecision()
 	{
 		StoryMenu();
 		Do("load 2");
@@ -123,7 +123,7 @@ public class StoryTests : GameTest
 	}
 
 	[Fact]
-	public void J37_IntroShowsItsTwentyOneLinesInOrderAndEndsInTheChosenLevel()
+	public void IntroShowsItsTwentyOneLinesInOrderAndEndsInTheChosenLevel()
 	{
 		Do("load 0");
 		Do("wait 1");
@@ -176,7 +176,7 @@ public class StoryTests : GameTest
 	}
 
 	[Fact]
-	public void J38_OutroTalksInOrderTypesItsInfoBlowsUpTheShipAndEndsOnTheTV()
+	public void OutroTalksInOrderTypesItsInfoBlowsUpTheShipAndEndsOnTheTV()
 	{
 		Do("load 23");
 		OutroAnime outro = UnityEngine.Object.FindObjectOfType<OutroAnime>();
@@ -227,7 +227,7 @@ public class StoryTests : GameTest
 	}
 
 	[Fact]
-	public void J39_PromoShotsZoomDriftAndOpenTheDoor()
+	public void PromoShotsZoomDriftAndOpenTheDoor()
 	{
 		Do("load " + StoryParts.PromoCamLevel);
 		Camera cam = Obj("Main Camera").GetComponent<Camera>();
@@ -260,7 +260,7 @@ public class StoryTests : GameTest
 	}
 
 	[Fact]
-	public void J40_EditorToolsClearStaticFlagsOncePlaceTailsAndTheTailBlocksTurning()
+	public void EditorToolsClearStaticFlagsOncePlaceTailsAndTheTailBlocksTurning()
 	{
 		Do("load " + StoryParts.EditorToolsLevel);
 		Do("wait 0.5");
@@ -277,7 +277,7 @@ public class StoryTests : GameTest
 	}
 
 	[Fact]
-	public void J41_FlyCameraMovesByWasdAndFindPlayerFindsTheShip()
+	public void FlyCameraMovesByWasdAndFindPlayerFindsTheShip()
 	{
 		Do("load " + StoryParts.EditorToolsLevel);
 		Do("wait 0.1");
@@ -291,7 +291,7 @@ public class StoryTests : GameTest
 	}
 
 	[Fact]
-	public void J41_CreditsLabelDepthCyclesAndOffscreenAnimationsStop()
+	public void CreditsLabelDepthCyclesAndOffscreenAnimationsStop()
 	{
 		Do("load 0");
 		Do("wait 0.5");
