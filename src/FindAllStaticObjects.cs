@@ -12,7 +12,7 @@ public class FindAllStaticObjects : MonoBehaviour
 		{
 			// Runs only when the flag is ticked in the inspector; ExecuteInEditMode lets this work
 			// in the editor, and the flag is reset so the scan runs once.
-			GameObject[] _allGameObjects = FindObjectsOfType<GameObject>() as GameObject[];
+			GameObject[] _allGameObjects = FindObjectsOfType<GameObject>();
 			foreach(GameObject go in _allGameObjects)
 			{
 				if(go.isStatic == true)

@@ -27,14 +27,6 @@ public class NLocExtention : MonoBehaviour {
 	//Dynamic Outro
 	public static string[] outroDialogsBase;
 
-	static System.Collections.Generic.Dictionary <string, int> ts;
-	
-	static System.Collections.Generic.Dictionary <string, int> tt;
-	
-	static System.Collections.Generic.Dictionary <string, int> tu;
-	
-	static System.Collections.Generic.Dictionary <string, int> tv;
-
 	void Start(){
 		updateDialogs = false;
 		updateIntroDialogs = false;

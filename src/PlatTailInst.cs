@@ -33,11 +33,11 @@ public class PlatTailInst : MonoBehaviour {
 					
 					BoxCollider newObstCollider = newObst.GetComponent<BoxCollider>();
 					newObstCollider.size = new Vector3(
-						allLevelPlatforms[i].GetComponent<BoxCollider>().size.x/(float)68,
+						allLevelPlatforms[i].GetComponent<BoxCollider>().size.x/68f,
 						newObstCollider.size.y,
 						newObstCollider.size.z);
 					newObstCollider.center = new Vector3(
-						allLevelPlatforms[i].GetComponent<BoxCollider>().center.x/(float)67,
+						allLevelPlatforms[i].GetComponent<BoxCollider>().center.x/67f,
 						newObstCollider.center.y,
 						newObstCollider.center.z);
 					
@@ -54,11 +54,11 @@ public class PlatTailInst : MonoBehaviour {
 				
 				BoxCollider newStartObstCollider = newStartObst.GetComponent<BoxCollider>();
 				newStartObstCollider.size = new Vector3(
-					startPlatform.GetComponent<BoxCollider>().size.x/(float)68,
+					startPlatform.GetComponent<BoxCollider>().size.x/68f,
 					newStartObstCollider.size.y,
 					newStartObstCollider.size.z);
 				newStartObstCollider.center = new Vector3(
-					startPlatform.GetComponent<BoxCollider>().center.x/(float)67,
+					startPlatform.GetComponent<BoxCollider>().center.x/67f,
 					newStartObstCollider.center.y,
 					newStartObstCollider.center.z);
 					

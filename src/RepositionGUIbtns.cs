@@ -150,13 +150,11 @@ public class RepositionGUIbtns : MonoBehaviour {
 		// moves to 3.9, while y and z are kept. This runs once from Start, so a later ratio change
 		// is not followed.
 		foreach(Transform tr in leftObjects){
-			var shiftedPos = tr.position.x;
-			tr.position = new Vector3(shiftedPos - shift, tr.position.y, tr.position.z);
+			tr.position = new Vector3(tr.position.x - shift, tr.position.y, tr.position.z);
 		}
 		
 		foreach(Transform tr in rightObjects){
-			var shiftedPos = tr.position.x;
-			tr.position = new Vector3(shiftedPos + shift, tr.position.y, tr.position.z);
+			tr.position = new Vector3(tr.position.x + shift, tr.position.y, tr.position.z);
 		}
 		
 	}
