@@ -6,7 +6,7 @@ using UnityEngine;
 public class AchieveMenu : MonoBehaviour 
 {	
 	/// <summary>
-	/// Other scripts set this static flag to make the menu reload unlock state and totals on its
+	/// Setting this static flag makes the menu reload unlock state and totals on its
 	/// next Update.
 	/// </summary>
 	public static bool REFRESH_ACHIEVEMENTS = false; // UPDATE ACHIEVEMENTS
@@ -15,8 +15,8 @@ public class AchieveMenu : MonoBehaviour
 	private int lockUnlockNumber;
 	
 	/// <summary>
-	/// Starts true, so the language manager is fetched again on the first frames; set it to pick up
-	/// a changed language.
+	/// Start fetches the language manager and clears this flag; set it to pick up a changed
+	/// language.
 	/// </summary>
 	public static bool updateLangMan = true;
 	
@@ -70,7 +70,7 @@ public class AchieveMenu : MonoBehaviour
 	void FindUnlockedAchieves()
 	{
 		// Achievements are numbered 1 to 36 in the save keys but stored at 0 to 35 in the array.
-		for(int i = 0; i < 36; i++)
+		for(int i = 0; i < Achievements.TOTAL_ACHIEVES; i++)
 		{
 			LevelLogic.unlockedAchieves[i] = PlayerPrefsBase.GetBool("achievement_" + (i+1));
 		}
@@ -161,7 +161,7 @@ public class AchieveMenu : MonoBehaviour
 			break;
 		case 18:
 			int _forACHIEVEMENTtotalSpendMinutes;
-			// Progress is capped at 60 minutes for the bar, while the second line shows the
+			// Progress is capped at 60 minutes in the "(n/60)" count, while the second line shows the
 			// uncapped total.
 			if(ServerConfig.TOTAL_TIME_SPEND <= 60)
 			{

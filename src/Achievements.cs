@@ -536,8 +536,7 @@ public class Achievements : MonoBehaviour {
         //Player gotten platinum medal in ALL levels
         if(!LevelLogic.unlockedAchieves[35] && (totalPlatMedals >= 21)) {
             LevelLogic.unlockedAchieves[35] = true;
-            // TOTAL_ACHIEVES is 36, the id of this achievement.
-            achieveBuffer.Add(TOTAL_ACHIEVES);
+            achieveBuffer.Add(36);
             timeToShowNextAchieve = true;
             // Also grants the saved "golden_shield" flag.
             PlayerPrefsBase.SetBool("golden_shield", true);
@@ -547,9 +546,8 @@ public class Achievements : MonoBehaviour {
 		}
 
 		//ACHIEVEMENT 18 -"Always On Top"
-		//If time spend in game more than 1 min then getting this achieve
+		//If time spend in game 60 min or more then getting this achieve
 		if (!LevelLogic.unlockedAchieves [17] && ServerConfig.TOTAL_TIME_SPEND >= 60) {
-			// ServerConfig.TOTAL_TIME_SPEND is compared in the same units as 60.
 			LevelLogic.unlockedAchieves [17] = true;
 			achieveBuffer.Add (18);
 			timeToShowNextAchieve = true;
@@ -582,7 +580,6 @@ public class Achievements : MonoBehaviour {
 
     private IEnumerator ShowAchievement(int _textStyle, string _achieveText) {
         //Reseting parameters
-        bool c = true;
         // Clearing the flag stops Update from starting the buffer again until WFS sets it.
         timeToShowNextAchieve = false;
         // A style outside 1 to 4 keeps the label's previous scale.
@@ -607,12 +604,11 @@ public class Achievements : MonoBehaviour {
 
         // On the result screen the popup sits higher (Y 135 instead of 95) and uses the "2"
         // animation events.
-        bool b = InGameGUI.SHOW_RESULT;
-        if(!b) {
+        if(!InGameGUI.SHOW_RESULT) {
             achievePanel.transform.localPosition = popupObjPoxY1;
             iTweenEvent.GetEvent(achievePanel, "Start anime").Play();
             iTweenEvent.GetEvent(achievePanel, "Back anime").Play();            
-        } else if (b == c) {
+        } else {
             achievePanel.transform.localPosition = popupObjPoxY2;
             iTweenEvent.GetEvent(achievePanel, "Start anime2").Play();
             iTweenEvent.GetEvent(achievePanel, "Back anime2").Play();            

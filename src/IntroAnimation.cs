@@ -445,13 +445,13 @@ public class IntroAnimation : MonoBehaviour {
     IEnumerator BalloonSmoothShow(int _whoseBalloonToShow, float _timeToShow)
     {
         // About 10 steps of +0.1 with 0.01 s waits. Float error can leave the value just under 1,
-        // which adds one more step; line 415 then clamps it.
+        // which adds one more step; the line after the loop then clamps it.
         while (balloonAlphas[_whoseBalloonToShow].alpha < 1)
         {                      
             balloonAlphas[_whoseBalloonToShow].transform.gameObject.active = true;
             balloonAlphas[_whoseBalloonToShow].alpha += 0.1f;
-            // Toggling on each step makes the speaker flicker while the balloon appears. Line 416
-            // always leaves the speaker hidden.
+            // Toggling on each step makes the speaker flicker while the balloon appears. The line
+            // after the loop always leaves the speaker hidden.
             talkingObjects[_whoseBalloonToShow].gameObject.active = !talkingObjects[_whoseBalloonToShow].gameObject.active;
             yield return new WaitForSeconds(0.01f);
         }
@@ -466,7 +466,7 @@ public class IntroAnimation : MonoBehaviour {
         }
         yield return new WaitForSeconds(_timeToShow);
         // 0.2 per 0.05 s means about 5 steps, roughly a quarter of a second. Going below zero is
-        // clamped on the next line.
+        // clamped after the loop.
         while(balloonAlphas[_whoseBalloonToShow].alpha > 0)
         {
             balloonAlphas[_whoseBalloonToShow].alpha -= 0.2f;
